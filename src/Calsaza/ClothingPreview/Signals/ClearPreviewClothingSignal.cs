@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace Belterex.Catalog.Calsaza.ClothingPreview.Signals
+{
+	/// <summary>
+	/// Empties the preview; carries no payload.
+	/// </summary>
+	public class ClearPreviewClothingSignal : Signal
+	{
+	}
+}

@@ -1,0 +1,37 @@
+using Slash.Unity.StrangeIoC.Modules.Signals;
+using Slash.Unity.StrangeIoC.Configs;
+using Belterex.Catalog.Calsaza.ClothingSelection.Signals;
+using Belterex.Catalog.Calsaza.ClothingSelection.Configs;
+
+namespace Belterex.Catalog.Calsaza.ClothingSelection.Bridges
+{
+	/// <summary>
+	/// Opens the configured start category once the module has launched.
+	/// </summary>
+	public class ClothingSelectionSetupBridge : StrangeBridge
+	{
+		[Inject]
+		public ModuleLaunchedSignal ModuleLaunchedSignal { get; set; }
+
+		[Inject]
+		public OpenClothingSelectionForCategorySignal OpenClothingSelectionForCategorySignal { get; set; }
+
+		[Inject]
+		public ClothingSelectionModule.Settings Settings { get; set; }
+
+		protected override void Init()
+		{
+			// AddOnce: the initial category is opened on the first launch only.
+			this.ModuleLaunchedSignal.AddOnce(this.OnModuleLaunched);
+		}
+
+		private void OnModuleLaunched()
+		{
+			// With no initial category nothing opens until the user picks one.
+			if (this.Settings.InitialClothingCategory != null)
+			{
+				this.OpenClothingSelectionForCategorySignal.Dispatch(this.Settings.InitialClothingCategory);
+			}
+		}
+	}
+}

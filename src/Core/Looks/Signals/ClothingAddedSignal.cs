@@ -1,0 +1,13 @@
+using Belterex.Catalog.Core.Clothings.Contexts;
+using Belterex.Catalog.Core.Looks.Contexts;
+using strange.extensions.signal.impl;
+
+namespace Belterex.Catalog.Core.Looks.Signals
+{
+	/// <summary>
+	/// Carries the look and the clothing item just added to it.
+	/// </summary>
+	public class ClothingAddedSignal : Signal<LookContext, ClothingContext>
+	{
+	}
+}

@@ -1,0 +1,31 @@
+using System;
+
+using Slash.Math.Algebra.Vectors;
+
+namespace Belterex.Catalog.Data
+{
+    [Serializable]
+    public class ClothingPartMetaData
+    {
+        #region Fields
+
+        public string AssetName;
+
+        [NonSerialized]
+        public Contours.ClothingContourData ContourData;
+
+        public bool IsBack;
+
+        public string Name;
+
+        public Slash.Math.Algebra.Vectors.Vector2F Offset;
+
+        public bool UseMainTexture;
+        /// <summary>
+        /// Defaults to one so data lacking a scale keeps parts at their original size.
+        /// </summary>
+        public Slash.Math.Algebra.Vectors.Vector2F Scale = Vector2F.One;
+
+        #endregion
+    }
+}
