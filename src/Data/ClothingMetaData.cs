@@ -34,6 +34,8 @@ namespace Belterex.Catalog.Data
 
         public bool IsIgnored;
 
+        public Vector2F LightingAnchor;
+
         public string MainClothing;
 
         public string Material;

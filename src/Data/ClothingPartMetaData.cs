@@ -11,12 +11,20 @@ namespace Belterex.Catalog.Data
 
         public string AssetName;
 
+        public string ContourDataAssetName;
+
         [NonSerialized]
         public Contours.ClothingContourData ContourData;
 
         public bool IsBack;
 
+        public bool IsBase;
+
         public string Name;
+
+        public ClothingPartSize Size;
+
+        public ClothingPartThickness Thickness;
 
         public Slash.Math.Algebra.Vectors.Vector2F Offset;
 

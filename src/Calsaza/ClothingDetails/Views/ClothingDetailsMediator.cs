@@ -1,12 +1,14 @@
 namespace Belterex.Catalog.Calsaza.ClothingDetails.Views
 {
 	using System.Collections;
+	using System.Linq;
 
 	using UnityEngine;
 
 	using Slash.Unity.DataBind.Core.Data;
 	using Slash.Unity.DataBind.StrangeIoC;
 
+	using Belterex.Catalog.Calsaza.ClothingColorSelection.Views;
 	using Belterex.Catalog.Core.Bookmarks.Signals;
 	using Belterex.Catalog.Core.Carts.Signals;
 	using Belterex.Catalog.Core.ClothingDetails.Models;
@@ -156,7 +158,7 @@ namespace Belterex.Catalog.Calsaza.ClothingDetails.Views
 					texture =>
 						{
 							galleryImageTexture = texture;
-						});
+						}, null);
 				// The callback may yield null; the context keeps no texture then.
 				if (galleryImageTexture != null)
 				{
@@ -310,7 +312,7 @@ namespace Belterex.Catalog.Calsaza.ClothingDetails.Views
 			this.Context.Variants.Clear();
 			// Variants are rebuilt from scratch; each added variant is wired to SelectVariant by
 			// the context's collection observer.
-			ClothingContext[] variantClothings = this.ClothingContextService.FindClothingVariants(clothing);
+			ClothingContext[] variantClothings = this.ClothingContextService.FindClothingVariants(clothing).ToArray();
 			foreach (ClothingContext variantClothing in variantClothings)
 			{
 				this.Context.Variants.Add(

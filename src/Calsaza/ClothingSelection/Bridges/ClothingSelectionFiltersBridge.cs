@@ -2,7 +2,6 @@ using Slash.Unity.StrangeIoC.Configs;
 using Belterex.Catalog.Calsaza.ClothingSelection.Models;
 using Belterex.Catalog.Core.Filters.Signals;
 using Belterex.Catalog.Calsaza.ClothingSelection.Signals;
-using Belterex.Catalog.Core.Filters.Contexts;
 using Belterex.Catalog.Core.Clothings.Contexts;
 
 namespace Belterex.Catalog.Calsaza.ClothingSelection.Bridges

@@ -8,7 +8,6 @@ using Belterex.Catalog.Calsaza.Bookmarks.Configs;
 using Belterex.Catalog.Calsaza.Bookmarks.Signals;
 using Belterex.Catalog.Calsaza.CategorySelection.Configs;
 using Belterex.Catalog.Calsaza.ClothingDetails.Configs;
-using Belterex.Catalog.Calsaza.ClothingDetails.Signals;
 using Belterex.Catalog.Calsaza.ClothingSelection.Bridges;
 using Belterex.Catalog.Calsaza.ClothingSelection.Configs;
 using Belterex.Catalog.Calsaza.Designer.Bridges;

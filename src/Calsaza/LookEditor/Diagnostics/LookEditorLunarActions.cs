@@ -1,5 +1,6 @@
 namespace Belterex.Catalog.Calsaza.LookEditor.Diagnostics {
     using LunarConsolePlugin;
+    using Slash.Collections.Utils;
     using Slash.Unity.DataBind.Core.Utils;
     using System.Linq;
     using UnityEngine;

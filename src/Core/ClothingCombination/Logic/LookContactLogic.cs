@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Slash.Math.Algebra.Vectors;
+using Belterex.Catalog.Core.ClothingCombination.Data;
 using Belterex.Catalog.Core.ClothingCombination.Utils;
 using Belterex.Catalog.Data.Contours;
 

@@ -15,7 +15,7 @@ namespace Belterex.Catalog.Core.ClothingCombination.Utils {
 		/// Cycles cycle through six colours, and open paths are always drawn in red on top of their
 		/// cycle.
 		/// </summary>
-		public static void DrawGizmos(ClothingContour clothingContour, Transform transform) {
+		public static void DrawGizmos(this ClothingContour clothingContour, Transform transform) {
 			if (clothingContour == null || clothingContour.Cycles == null) {
 				return;
 			}
@@ -42,7 +42,7 @@ namespace Belterex.Catalog.Core.ClothingCombination.Utils {
 			}
 		}
 
-		public static void DrawGizmos(IEnumerable<ContourPoint> polygon, float scale,
+		public static void DrawGizmos(this IEnumerable<ContourPoint> polygon, float scale,
 			Transform transform, bool isClosed = true) {
 			DrawGizmos(polygon.Select(vertex => vertex.Vertex.ToVector3XY() * scale), transform,
 				isClosed);

@@ -112,7 +112,7 @@ namespace Belterex.Catalog.Core.ClothingCombination.Utils
         /// Replaces every point's UV in place; with a stretch, the vertex is unstretched first so
         /// the UV samples the unstretched texture.
         /// </summary>
-        public static void MapUVs(ClothingContour contour, ClothingStretch stretch)
+        public static void MapUVs(ClothingContour contour, ClothingStretch.Logic.ClothingStretch stretch)
         {
             foreach (Cycle cycle in contour.Cycles)
             {

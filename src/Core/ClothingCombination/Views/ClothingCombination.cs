@@ -7,7 +7,6 @@ namespace Belterex.Catalog.Core.ClothingCombination.Views
     using Slash.Unity.Common.Math;
     using Belterex.Catalog.Data.Contours;
     using Belterex.Catalog.Core.ClothingCombination.Data;
-    using Belterex.Catalog.Core.Attachments.Utils;
 
     /// <summary>
     /// Holds left and right combination points and the stretch contexts of the bottom and top

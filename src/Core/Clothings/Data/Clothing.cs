@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Belterex.Catalog.Data;
 using Belterex.Catalog.Core.ClothingCombination.Data;
+using Color = UnityEngine.Color;
 
 namespace Belterex.Catalog.Core.Clothings.Data
 {

@@ -146,6 +146,7 @@ namespace Belterex.Catalog.Core.Clothings.Data
                         Offset = clothingPartMetaData.Offset,
                         Scale = clothingPartMetaData.Scale,
                         IsBack = clothingPartMetaData.IsBack,
+                        IsBase = clothingPartMetaData.IsBase,
                         TextureAssetName = clothingPartMetaData.AssetName,
                         MetaData = clothingPartMetaData
                 };

@@ -13,6 +13,11 @@ namespace Belterex.Catalog.Core.Clothings.Data
         public bool IsBack;
 
         /// <summary>
+        /// The base part only supplies the clothing's overall contour and is not shown.
+        /// </summary>
+        public bool IsBase;
+
+        /// <summary>
         /// Excluded from serialization, so it is null after deserializing.
         /// </summary>
         [NonSerialized]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Slash.Math.Algebra.Vectors;
 using Belterex.Catalog.Data.Contours;
 using Belterex.Catalog.Core.ClothingCombination.Data;
 
@@ -16,7 +17,9 @@ namespace Belterex.Catalog.Core.Clothings.Models
 
         public ClothingContour Contour { get; set; }
 
-        public List<ClothingVisualizationPart> Parts { get; set; }
+        public List<ClothingVisualizationPart> Parts { get; set; } = new List<ClothingVisualizationPart>();
+
+        public Vector2F LightingAnchor { get; set; }
 
         public Texture Texture { get; set; }
 
@@ -36,8 +39,26 @@ namespace Belterex.Catalog.Core.Clothings.Models
 
         public ClothingContourData ContourData { get; set; }
 
+        public ClothingVisualizationDataBlock DataBlock { get; } = new ClothingVisualizationDataBlock();
+
         public string Name { get; set; }
 
         public bool IsBack { get; set; }
+    }
+
+    /// <summary>
+    /// Shader vectors of one clothing part by property name (e.g. "_Size", "_Curl").
+    /// </summary>
+    public class ClothingVisualizationDataBlock
+    {
+        public Dictionary<string, Vector4> Vectors { get; } = new Dictionary<string, Vector4>();
+
+        public void SetAll(IDictionary<string, Vector4> vectors)
+        {
+            foreach (var pair in vectors)
+            {
+                this.Vectors[pair.Key] = pair.Value;
+            }
+        }
     }
 }

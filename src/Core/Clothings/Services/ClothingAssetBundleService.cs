@@ -487,7 +487,7 @@ namespace Belterex.Catalog.Core.Clothings.Services
                     clothingVisualization.Parts = clothingVisualization.Parts.Union(new[]
                     {
                         visualizationPart
-                    });
+                    }).ToList();
 
                     // mainPart is never null here, because reaching this line means a non-back
                     // part exists.

@@ -6,6 +6,7 @@ using Belterex.Catalog.Core.Clothings.Contexts;
 using Belterex.Catalog.Core.Clothings.Services;
 using Belterex.Catalog.Core.Filters.Models;
 using Belterex.Catalog.Core.Looks.Utils;
+using Belterex.Catalog.Core.Tuck.Models;
 
 namespace Belterex.Catalog.Core.Shuffling.Logic {
 	/// <summary>
@@ -30,6 +31,8 @@ namespace Belterex.Catalog.Core.Shuffling.Logic {
 		[Inject] public ClothingContextService ClothingContextService { get; set; }
 
 		[Inject] public FiltersModel FiltersModel { get; set; }
+
+		[Inject] public TuckModel TuckModel { get; set; }
 
 		public RandomShuffleService(Settings settings) {
 			this.settings = settings;
@@ -71,7 +74,7 @@ namespace Belterex.Catalog.Core.Shuffling.Logic {
 		IEnumerable<int> CacheAvailableLayers() {
 			return
 				this.ClothingContextService.Contexts
-					.Select(clothing => clothing.GetClothingLayer())
+					.Select(clothing => clothing.GetClothingLayer(this.TuckModel.IsTuckEnabled))
 					.Where(layer => layer != 0)
 					.Distinct();
 		}
@@ -81,7 +84,7 @@ namespace Belterex.Catalog.Core.Shuffling.Logic {
 
 			IEnumerable<ClothingContext> clothings = this.ClothingContextService.Contexts;
 			foreach (ClothingContext clothing in clothings) {
-				int clothingLayer = clothing.GetClothingLayer();
+				int clothingLayer = clothing.GetClothingLayer(this.TuckModel.IsTuckEnabled);
 				IList<ClothingContext> layerClothings;
 				if (!map.TryGetValue(clothingLayer, out layerClothings)) {
 					map[clothingLayer] = layerClothings = new List<ClothingContext>();

@@ -43,8 +43,9 @@ namespace Slash.Unity.GestureInput.Gestures.Utils
             return true;
         }
 
-        public void OnPinch(PinchEventData eventData)
+        public bool OnPinch(PinchEventData eventData)
         {
+            return true;
         }
 
         public bool OnSwipe(SwipeEventData eventData)
