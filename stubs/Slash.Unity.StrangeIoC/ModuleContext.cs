@@ -85,6 +85,7 @@ namespace Slash.Unity.StrangeIoC.Modules {
 				module.Setup = new SetupModuleSignal();
 				this.injector.Bind<SetupModuleSignal>().To(module.Setup);
 				module.Config.MapBindings(this.injector);
+				Debug.LogFormat("Module loaded: {0}", module.Config.GetType().Name);
 			}
 			foreach (Loaded module in fresh) {
 				module.Config.MapBindings(this.commandBinder);
@@ -196,6 +197,7 @@ namespace Slash.Unity.StrangeIoC.Modules {
 			Bridge bridge = new Bridge { Type = bridgeType, Owner = owner, Instance = (StrangeBridge)Activator.CreateInstance(bridgeType) };
 			this.bridges.Add(bridge);
 			this.injector.Inject(bridge.Instance);
+			Debug.LogFormat("Bridge added: {0}", bridgeType.Name);
 			bridge.Instance.Init();
 		}
 

@@ -1,8 +1,9 @@
-// Not part of the engine's API: the frame loop that the engine itself would run, for the host and the
-// tests. It keeps the scene (every GameObject), sends the lifecycle messages to components by name
-// like the engine (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy), runs coroutines
-// and carries out Destroy at the end of the frame. Exceptions thrown by messages and coroutines are
-// logged through Debug.LogException and the frame goes on, like in the engine.
+// Stand-in for the engine's own player loop (outside code, not in this repository; src/ does not
+// call it): the frame loop that the host and the tests run. It keeps the scene (every GameObject),
+// sends the lifecycle messages to components by name like the engine (Awake, OnEnable, Start,
+// Update, LateUpdate, OnDisable, OnDestroy), runs coroutines and carries out Destroy at the end of
+// the frame. Exceptions thrown by messages and coroutines are logged through Debug.LogException
+// and the frame goes on, like in the engine.
 namespace UnityEngine {
 	using System;
 	using System.Collections;
@@ -54,13 +55,15 @@ namespace UnityEngine {
 			ProcessDestroys();
 		}
 
-		/// <summary>Runs frames until the condition holds; false when maxFrames passed first.</summary>
+		/// <summary>Runs frames until the condition holds; false when maxFrames passed first. Each frame
+		/// lasts at least a millisecond, so that web requests (real time) can finish.</summary>
 		public static bool RunUntil(Func<bool> condition, int maxFrames = 1000, float deltaTime = 1f / 60f) {
 			for (var i = 0; i < maxFrames; i++) {
 				if (condition()) {
 					return true;
 				}
 				RunFrame(deltaTime);
+				System.Threading.Thread.Sleep(1);
 			}
 			return condition();
 		}
@@ -372,7 +375,7 @@ namespace UnityEngine {
 			}
 			if (type.IsClass && !type.IsAbstract && !type.IsGenericTypeDefinition && (type.Attributes & TypeAttributes.Serializable) != 0 &&
 			    !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type) &&
-			    type.Assembly != typeof(object).Assembly && type.GetConstructor(Type.EmptyTypes) != null) {
+			    !(type.Namespace ?? "").StartsWith("System") && type.GetConstructor(Type.EmptyTypes) != null) {
 				return Activator.CreateInstance(type);
 			}
 			return null;
