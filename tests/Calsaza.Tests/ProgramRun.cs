@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Belterex.Catalog.Host;
+using Belterex.Catalog.Server;
 using Slash.Unity.StrangeIoC.Modules;
 using UnityEngine;
 using Xunit;
@@ -12,10 +15,14 @@ using Xunit;
 namespace Belterex.Catalog.Tests {
 	/// <summary>
 	/// Starts the program as the host does (root scene, frame loop) with its own temp data folders,
-	/// and keeps the log.
+	/// and keeps the log. The stand-in servers listen on free loopback ports.
 	/// </summary>
 	public sealed class ProgramRun : IDisposable {
 		public readonly List<string> Log = new List<string>();
+
+		public readonly int CatalogPort = FreePort();
+
+		public CatalogServer CatalogServer;
 
 		public readonly string PersistentDataPath;
 
@@ -34,6 +41,18 @@ namespace Belterex.Catalog.Tests {
 			this.Root = RootScene.Build();
 		}
 
+		/// <summary>
+		/// Writes database.json to persistent data, pointing at the catalog port.
+		/// </summary>
+		public void WriteDatabaseConfig() {
+			File.WriteAllText(Path.Combine(this.PersistentDataPath, "database.json"),
+					string.Format("{{\"Url\": \"http://127.0.0.1:{0}\", \"UseSecureWebAccess\": false}}", this.CatalogPort));
+		}
+
+		public void StartCatalogServer() {
+			this.CatalogServer = new CatalogServer(Path.Combine(AppContext.BaseDirectory, "catalog"), this.CatalogPort);
+		}
+
 		public IEnumerable<string> Errors {
 			get { return this.Log.Where(line => line.StartsWith("[Error]") || line.StartsWith("[Exception]")); }
 		}
@@ -48,10 +67,19 @@ namespace Belterex.Catalog.Tests {
 
 		public void Dispose() {
 			Engine.Reset();
+			this.CatalogServer?.Dispose();
 			Debug.Logged -= this.OnLogged;
 			Environment.SetEnvironmentVariable("CALSAZA_PERSISTENT_DATA_PATH", null);
 			Environment.SetEnvironmentVariable("CALSAZA_STREAMING_ASSETS_PATH", null);
 			Directory.Delete(Path.GetDirectoryName(this.PersistentDataPath), true);
+		}
+
+		private static int FreePort() {
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
 		}
 
 		private void OnLogged(LogType type, string message) {

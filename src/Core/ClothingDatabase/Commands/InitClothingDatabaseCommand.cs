@@ -4,6 +4,7 @@ using UnityEngine;
 using Belterex.Catalog.Core.ClothingCategories.Contexts;
 using Belterex.Catalog.Core.ClothingCategories.Data;
 using Belterex.Catalog.Core.ClothingCategories.Services;
+using Belterex.Catalog.Core.ClothingCategories.Signals;
 using Belterex.Catalog.Core.Clothings.Contexts;
 using Belterex.Catalog.Core.Clothings.Data;
 using Belterex.Catalog.Core.Clothings.Services;
@@ -35,6 +36,9 @@ namespace Belterex.Catalog.Core.ClothingDatabase.Commands
 
 		[Inject]
 		public ClothingDatabaseInitializedSignal ClothingDatabaseInitializedSignal { get; set; }
+
+		[Inject]
+		public ClothingCategoriesInitializedSignal ClothingCategoriesInitializedSignal { get; set; }
 
 		#endregion
 
@@ -222,6 +226,7 @@ namespace Belterex.Catalog.Core.ClothingDatabase.Commands
 						existingCategory.ParentCategory == category);
 			}
 
+			this.ClothingCategoriesInitializedSignal.Dispatch();
 			this.ClothingDatabaseInitializedSignal.Dispatch();
 			this.Release();
 		}

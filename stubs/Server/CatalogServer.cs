@@ -1,0 +1,74 @@
+// Stand-in for the remote catalog server (not available here): serves the sample catalog on
+// 127.0.0.1. "<Url>/<platform>/database.cfg" answers {"Version": n}; "<Url>/<platform>/AssetBundles/<name>"
+// answers the folder "<catalog>/<name>/" zipped on request, one entry per file (an asset bundle
+// of the engine stand-in). Any platform folder gets the same catalog.
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace Belterex.Catalog.Server {
+	public sealed class CatalogServer : IDisposable {
+		private readonly string catalogPath;
+
+		private readonly HttpListener listener = new HttpListener();
+
+		public CatalogServer(string catalogPath, int port, uint version = 1) {
+			this.catalogPath = catalogPath;
+			this.Version = version;
+			this.Url = string.Format("http://127.0.0.1:{0}", port);
+			this.listener.Prefixes.Add(this.Url + "/");
+			this.listener.Start();
+			Task.Run(this.Serve);
+		}
+
+		public string Url { get; private set; }
+
+		public uint Version { get; set; }
+
+		public void Dispose() {
+			this.listener.Close();
+		}
+
+		private async Task Serve() {
+			while (this.listener.IsListening) {
+				HttpListenerContext context;
+				try {
+					context = await this.listener.GetContextAsync();
+				} catch (Exception) {
+					return;
+				}
+				using (HttpListenerResponse response = context.Response) {
+					byte[] body = this.Answer(context.Request.Url.AbsolutePath);
+					response.StatusCode = body == null ? 404 : 200;
+					if (body != null) {
+						response.OutputStream.Write(body, 0, body.Length);
+					}
+				}
+			}
+		}
+
+		private byte[] Answer(string path) {
+			string[] segments = Uri.UnescapeDataString(path).Trim('/').Split('/');
+			string last = segments[segments.Length - 1];
+			if (last == "database.cfg") {
+				return Encoding.UTF8.GetBytes(string.Format("{{\"Version\": {0}}}", this.Version));
+			}
+			string folder = Path.Combine(this.catalogPath, last);
+			if (segments.Length < 2 || segments[segments.Length - 2] != "AssetBundles" || last.Contains("..") ||
+			    !Directory.Exists(folder)) {
+				return null;
+			}
+			using (MemoryStream zip = new MemoryStream()) {
+				using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create)) {
+					foreach (string file in Directory.GetFiles(folder)) {
+						archive.CreateEntryFromFile(file, Path.GetFileName(file));
+					}
+				}
+				return zip.ToArray();
+			}
+		}
+	}
+}
