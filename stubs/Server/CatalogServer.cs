@@ -1,6 +1,6 @@
 // Stand-in for the remote catalog server (not available here): serves the sample catalog on
 // 127.0.0.1. "<Url>/<platform>/database.cfg" answers {"Version": n}; "<Url>/<platform>/AssetBundles/<name>"
-// answers the folder "<catalog>/<name>/" zipped on request, one entry per file (an asset bundle
+// answers the folder "<catalog>/<name>/" zipped on request, one entry per file, sub-folders kept (an asset bundle
 // of the engine stand-in). Any platform folder gets the same catalog.
 using System;
 using System.IO;
@@ -63,8 +63,8 @@ namespace Belterex.Catalog.Server {
 			}
 			using (MemoryStream zip = new MemoryStream()) {
 				using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create)) {
-					foreach (string file in Directory.GetFiles(folder)) {
-						archive.CreateEntryFromFile(file, Path.GetFileName(file));
+					foreach (string file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories)) {
+						archive.CreateEntryFromFile(file, Path.GetRelativePath(folder, file).Replace('\\', '/'));
 					}
 				}
 				return zip.ToArray();
