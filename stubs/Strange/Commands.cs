@@ -1,6 +1,7 @@
 // Stand-in for the IoC framework's commands (strange.extensions.command.*, outside code, not in this
 // repository): Bind<TSignal>().To<TCommand>(); each dispatch of the signal creates a new command, injects
 // it (the signal's arguments by their declared types) and runs Execute. Retain/Release only mark it.
+// A signal bound here that the injector lacks is bound there as a singleton.
 using System;
 using System.Collections.Generic;
 using strange.extensions.command.api;
@@ -41,7 +42,13 @@ namespace strange.extensions.command.impl {
 			injectionBinder.Commands = this;
 		}
 
-		public ICommandBinding Bind<T>() { return new Binding(this, typeof(T)); }
+		public ICommandBinding Bind<T>() {
+			// Like the framework, a signal bound to a command can be injected: one instance, unless bound already.
+			if (!this.injectionBinder.IsBound(typeof(T))) {
+				this.injectionBinder.Bind<T>().ToSingleton();
+			}
+			return new Binding(this, typeof(T));
+		}
 
 		internal void Run(BaseSignal signal, object[] args) {
 			if (!this.commands.TryGetValue(signal.GetType(), out List<Type> types)) {

@@ -87,6 +87,8 @@ namespace strange.extensions.injector {
 
 		public void Unbind<T>() { this.bindings.RemoveAll(b => b.Key == typeof(T) && b.Name == null); }
 
+		internal bool IsBound(Type type) { return this.bindings.Exists(b => b.Key == type && b.Name == null); }
+
 		public object GetInstance(Type type, object name) {
 			// The latest binding of a type and name wins.
 			for (int i = this.bindings.Count - 1; i >= 0; i--) {
