@@ -16,6 +16,35 @@ namespace Slash.Unity.DataBind.Core.Data {
 		new T Value { get; }
 	}
 
+	/// <summary>A bool that a subclass computes; Update recomputes it and reports a change.</summary>
+	public abstract class ComputedValue : IDataProvider<bool> {
+		private bool value;
+
+		public event Action ValueChanged;
+
+		public bool Value {
+			get { return this.value; }
+		}
+
+		object IDataProvider.Value {
+			get { return this.value; }
+		}
+
+		protected abstract bool Compute();
+
+		protected void Update() {
+			var newValue = this.Compute();
+			if (newValue == this.value) {
+				return;
+			}
+			this.value = newValue;
+			var handler = this.ValueChanged;
+			if (handler != null) {
+				handler();
+			}
+		}
+	}
+
 	/// <summary>Holds one value; ValueChanged fires only when a different value is set.</summary>
 	public class Property<T> : IDataProvider<T> {
 		private T value;

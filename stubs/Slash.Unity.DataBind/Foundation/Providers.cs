@@ -7,12 +7,10 @@ namespace Slash.Unity.DataBind.Foundation.Filters {
 
 	/// <summary>True while the selector gives true (a bool, or a provider holding true) for any item; follows
 	/// additions, removals and changes of the selected providers.</summary>
-	public class CollectionAnyFilter<T> : IDataProvider<bool> {
+	public class CollectionAnyFilter<T> : ComputedValue {
 		private readonly Func<T, object> selector;
 
 		private readonly CollectionItemsWatcher<T> watcher;
-
-		private bool value;
 
 		public CollectionAnyFilter(Collection<T> collection, Func<T, object> selector) {
 			this.selector = selector;
@@ -20,20 +18,10 @@ namespace Slash.Unity.DataBind.Foundation.Filters {
 				var provider = selector(item) as IDataProvider;
 				return provider == null ? null : new[] { provider };
 			}, this.Update);
-			this.value = this.Compute();
+			this.Update();
 		}
 
-		public event Action ValueChanged;
-
-		public bool Value {
-			get { return this.value; }
-		}
-
-		object IDataProvider.Value {
-			get { return this.value; }
-		}
-
-		private bool Compute() {
+		protected override bool Compute() {
 			if (this.watcher.Collection == null) {
 				return false;
 			}
@@ -47,17 +35,6 @@ namespace Slash.Unity.DataBind.Foundation.Filters {
 			return false;
 		}
 
-		private void Update() {
-			var newValue = this.Compute();
-			if (newValue == this.value) {
-				return;
-			}
-			this.value = newValue;
-			var handler = this.ValueChanged;
-			if (handler != null) {
-				handler();
-			}
-		}
 	}
 }
 
@@ -96,14 +73,12 @@ namespace Slash.Unity.DataBind.Foundation.Providers.Checks {
 	}
 
 	/// <summary>Compares two values (providers are read and followed) and reports when the result changes.</summary>
-	public class ComparisonCheck : IDataProvider<bool> {
+	public class ComparisonCheck : ComputedValue {
 		private readonly object first;
 
 		private readonly object second;
 
 		private readonly ComparisonType comparison;
-
-		private bool value;
 
 		public ComparisonCheck(object first, object second, ComparisonType comparison) {
 			this.first = first;
@@ -115,17 +90,7 @@ namespace Slash.Unity.DataBind.Foundation.Providers.Checks {
 					provider.ValueChanged += this.Update;
 				}
 			}
-			this.value = this.Compute();
-		}
-
-		public event Action ValueChanged;
-
-		public bool Value {
-			get { return this.value; }
-		}
-
-		object IDataProvider.Value {
-			get { return this.value; }
+			this.Update();
 		}
 
 		private static object Read(object operand) {
@@ -133,7 +98,7 @@ namespace Slash.Unity.DataBind.Foundation.Providers.Checks {
 			return provider != null ? provider.Value : operand;
 		}
 
-		private bool Compute() {
+		protected override bool Compute() {
 			var a = Read(this.first);
 			var b = Read(this.second);
 			if (this.comparison == ComparisonType.Equal || this.comparison == ComparisonType.NotEqual) {
@@ -152,17 +117,6 @@ namespace Slash.Unity.DataBind.Foundation.Providers.Checks {
 			}
 		}
 
-		private void Update() {
-			var newValue = this.Compute();
-			if (newValue == this.value) {
-				return;
-			}
-			this.value = newValue;
-			var handler = this.ValueChanged;
-			if (handler != null) {
-				handler();
-			}
-		}
 	}
 }
 
