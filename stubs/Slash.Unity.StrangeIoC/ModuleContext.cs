@@ -3,7 +3,7 @@
 // Loading: each new module gets a fresh SetupModuleSignal, then all injection, command and mediation
 // bindings are mapped (sub-modules first), bridges created, injected and initialised, setup settings
 // dispatched (only where a module has some), ModuleSetupSignal; on a later frame the scenes open (one
-// GameObject per bound view type) and ModuleLaunchedSignal fires. A loaded type is not bound again, only
+// GameObject per bound view type, its scene references filled with blank placeholders) and ModuleLaunchedSignal fires. A loaded type is not bound again, only
 // set up again with the new settings; unloading removes its views and bridges and unmaps its
 // cross-context bindings.
 using System;
@@ -156,7 +156,9 @@ namespace Slash.Unity.StrangeIoC.Modules {
 				foreach (Type viewType in module.SceneViews()) {
 					GameObject gameObject = new GameObject(viewType.Name);
 					module.Objects.Add(gameObject);
-					gameObject.AddComponent(viewType);
+					gameObject.SetActive(false);
+					Engine.FillSceneReferences(gameObject.AddComponent(viewType));
+					gameObject.SetActive(true);
 				}
 			}
 			this.injector.GetInstance<ModuleLaunchedSignal>().Dispatch();

@@ -78,6 +78,7 @@ namespace UnityEngine {
 			coroutines.Clear();
 			pendingDestroys.Clear();
 			Time.Reset();
+			Screen.fullScreen = false;
 		}
 
 		public static Coroutine StartCoroutine(IEnumerator routine, MonoBehaviour owner = null) {
@@ -337,6 +338,35 @@ namespace UnityEngine {
 				messageCache[key] = method;
 			}
 			return method;
+		}
+
+		/// <summary>What a scene would fill in: each empty serialized field of the component that refers to a
+		/// component, a game object or a texture gets a blank placeholder (a child object of the component's,
+		/// with the component on it, filled the same way; a blank texture). Call it before the object wakes.</summary>
+		internal static void FillSceneReferences(Component component, int depth = 0) {
+			for (var t = component.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType) {
+				foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
+				                                  BindingFlags.DeclaredOnly)) {
+					if (field.IsInitOnly || field.GetValue(component) != null || !field.IsPublic && field.GetCustomAttribute<SerializeField>() == null) {
+						continue;
+					}
+					var type = field.FieldType;
+					Object placeholder = null;
+					if (typeof(Texture).IsAssignableFrom(type) && !type.IsAbstract) {
+						placeholder = type == typeof(RenderTexture) ? new RenderTexture(256, 256, 24) : new Texture2D(4, 4);
+					} else if (depth < 3 && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)) {
+						var child = new GameObject(field.Name);
+						child.transform.SetParent(component.transform, false);
+						placeholder = type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform : (Object)child.AddComponent(type);
+						if (placeholder is Component childComponent && !(placeholder is Transform)) {
+							FillSceneReferences(childComponent, depth + 1);
+						}
+					}
+					if (placeholder != null && type.IsInstanceOfType(placeholder)) {
+						field.SetValue(component, placeholder);
+					}
+				}
+			}
 		}
 
 		/// <summary>Gives serialized fields the values the engine's deserialization would: empty strings,

@@ -37,7 +37,7 @@ namespace Belterex.Catalog.Calsaza.ClothingDetails.Views
 		private readonly Property<ClothingContext> clothingProperty = new Property<ClothingContext>();
 
 		private readonly Property<ClothingGalleryImageSelectionContext> galleryImageSelectionProperty =
-			new Property<ClothingGalleryImageSelectionContext>();
+			new Property<ClothingGalleryImageSelectionContext>(new ClothingGalleryImageSelectionContext());
 
 		private readonly Property<bool> isProductInfoVisibleProperty = new Property<bool>();
 

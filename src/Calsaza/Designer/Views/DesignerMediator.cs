@@ -56,8 +56,9 @@ namespace Belterex.Catalog.Calsaza.Designer.Views
         {
             base.RegisterContext(context);
 
-            // Seeds the current look because EditingLookChangedSignal only reports later changes.
+            // Seeds the current look and fullscreen state because their signals only report later changes.
             context.Look = this.ClothingSelectionService.Look;
+            context.IsFullscreenEnabled = UnityEngine.Screen.fullScreen;
             context.ShareButton.ShareLook += this.OnShareLook;
             context.ToggleTuckButton.Toggle += this.OnToggleTuck;
             context.ToggleFullscreen += this.OnToggleFullscreen;

@@ -1,17 +1,14 @@
 using Slash.Unity.DataBind.StrangeIoC;
-using Belterex.Catalog.Core.Tuck.Commands;
+using Belterex.Catalog.Calsaza.Designer.Views;
 using Belterex.Catalog.Core.Tuck.Events;
 using Belterex.Catalog.Core.Tuck.Models;
 
 namespace Belterex.Catalog.Calsaza.Tuck.Views {
 	/// <summary>
-	/// Keeps the button's context in step with the tuck availability and state, and turns a press
-	/// into a toggle request.
+	/// Keeps the designer's tuck button in step with the tuck availability and state; the
+	/// designer's mediator turns a press into a toggle request.
 	/// </summary>
-	public class ToggleTuckButtonMediator : DataContextMediator<ToggleTuckButtonView, ToggleTuckButtonContext> {
-		[Inject]
-		public ToggleTuckSignal ToggleTuckSignal { get; set; }
-
+	public class ToggleTuckButtonMediator : DataContextMediator<DesignerView, DesignerContext> {
 		[Inject]
 		public TuckAvailabilityChangedSignal TuckAvailabilityChangedSignal { get; set; }
 
@@ -21,35 +18,29 @@ namespace Belterex.Catalog.Calsaza.Tuck.Views {
 		[Inject]
 		public TuckStateChangedSignal TuckStateChangedSignal { get; set; }
 
-		protected override void RegisterContext(ToggleTuckButtonContext context) {
+		protected override void RegisterContext(DesignerContext context) {
 			base.RegisterContext(context);
 
 			// Seeded from the model, because the signals only report later changes.
-			context.IsAvailable = this.TuckModel.IsAvailable;
-			context.IsTuckEnabled = this.TuckModel.IsTuckEnabled;
-			context.Toggle += this.OnToggle;
+			context.ToggleTuckButton.IsAvailable = this.TuckModel.IsAvailable;
+			context.ToggleTuckButton.IsTuckEnabled = this.TuckModel.IsTuckEnabled;
 			this.TuckAvailabilityChangedSignal.AddListener(this.OnTuckAvailabilityChanged);
 			this.TuckStateChangedSignal.AddListener(this.OnTuckStateChanged);
 		}
 
-		protected override void UnregisterContext(ToggleTuckButtonContext context) {
+		protected override void UnregisterContext(DesignerContext context) {
 			base.UnregisterContext(context);
 
-			context.Toggle -= this.OnToggle;
 			this.TuckAvailabilityChangedSignal.RemoveListener(this.OnTuckAvailabilityChanged);
 			this.TuckStateChangedSignal.RemoveListener(this.OnTuckStateChanged);
 		}
 
-		private void OnToggle() {
-			this.ToggleTuckSignal.Dispatch();
-		}
-
 		private void OnTuckAvailabilityChanged(bool isAvailable) {
-			this.Context.IsAvailable = isAvailable;
+			this.Context.ToggleTuckButton.IsAvailable = isAvailable;
 		}
 
 		private void OnTuckStateChanged(bool isTuckEnabled) {
-			this.Context.IsTuckEnabled = isTuckEnabled;
+			this.Context.ToggleTuckButton.IsTuckEnabled = isTuckEnabled;
 		}
 	}
 }
