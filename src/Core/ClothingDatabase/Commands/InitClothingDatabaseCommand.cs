@@ -207,7 +207,8 @@ namespace Belterex.Catalog.Core.ClothingDatabase.Commands
 				{
 					Id = clothingId,
 					Config = clothing,
-					MainClothing = mainClothingContext
+					MainClothing = mainClothingContext,
+					Category = categoryContext
 				};
 				ConfigureFromCategory(clothingContext, categoryContext);
 

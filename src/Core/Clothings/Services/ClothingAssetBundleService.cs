@@ -442,13 +442,20 @@ namespace Belterex.Catalog.Core.Clothings.Services
                             ? ContourUtils.LoadContourFromFile(partContourDataAsset.text)
                             : ContourUtils.ConvertFromOldContourData(contourDataAsset.bytes);
 
+                        // The transition indices name points of this contour: the start is the left one.
+                        var transition = clothing.MetaData.Transition;
+                        if (transition != null && transition.IsSet)
+                        {
+                            var contourPoints = clothingVisualization.Contour.Cycles.SelectMany(cycle => cycle.Points).ToList();
+                            clothingVisualization.Transition = new ClothingTransition
+                            {
+                                TransitionPointLeft = contourPoints[transition.StartContourPointIndex].Vertex,
+                                TransitionPointRight = contourPoints[transition.EndContourPointIndex].Vertex
+                            };
+                        }
+
                         // The base part only supplies the overall contour and never becomes a
                         // visualization part.
-                        continue;
-                    }
-
-                    if (part.IsBack)
-                    {
                         continue;
                     }
 
@@ -464,7 +471,8 @@ namespace Belterex.Catalog.Core.Clothings.Services
                             partContourDataAsset != null
                                 ? ContourUtils.LoadContourFromFile(partContourDataAsset.text)
                                 : ContourUtils.ConvertFromOldContourData(contourDataAsset.bytes),
-                        Texture = partTexture
+                        Texture = partTexture,
+                        IsBack = part.IsBack
                     };
 
                     // Shader keys: _Size gets width and height, _Curl gets the thickness min and

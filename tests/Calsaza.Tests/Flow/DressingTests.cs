@@ -1,0 +1,165 @@
+using System.Linq;
+using Belterex.Catalog.Calsaza.ClothingColorSelection.Views;
+using Belterex.Catalog.Calsaza.ClothingDetails.Views;
+using Belterex.Catalog.Calsaza.ClothingSelection.Signals;
+using Belterex.Catalog.Calsaza.LayerStack.Views;
+using Belterex.Catalog.Calsaza.LookEditor.Views;
+using Belterex.Catalog.Calsaza.LookPriceTags.Views;
+using Belterex.Catalog.Core.Clothings.Contexts;
+using Belterex.Catalog.Core.Clothings.Services;
+using Belterex.Catalog.Core.Looks;
+using Belterex.Catalog.Core.Looks.Services;
+using Slash.Unity.GestureInput.Dragging;
+using UnityEngine;
+using Xunit;
+
+namespace Belterex.Catalog.Tests.Flow {
+	public class DressingTests {
+		/// <summary>Opens the designer and puts the garments on as the product list does, waiting until they are loaded.</summary>
+		public static LookContext Dress(ProgramRun run, params string[] garments) {
+			var injector = run.Root.Context.injectionBinder;
+			var clothings = injector.GetInstance<ClothingContextService>();
+			foreach (string garment in garments) {
+				injector.GetInstance<ClothingSelectedSignal>().Dispatch(clothings.GetContext(garment));
+			}
+			LookContext look = injector.GetInstance<ClothingSelectionService>().Look;
+			run.RunUntil(() => !look.IsLoading && look.Layers.All(layer => !layer.IsLoading));
+			return look;
+		}
+
+		private static string[] Layers(LookContext look) {
+			return look.Layers.Select(layer => layer.Clothing.Identifier).ToArray();
+		}
+
+		private static T Context<T>() where T : class {
+			return Object.FindObjectsOfType(typeof(MonoBehaviour)).Select(view => view.GetType().GetProperty("Context")?.GetValue(view)).OfType<T>().First();
+		}
+
+		/// <summary>The layer stack's item for a button, as the scene's list would create it: the button
+		/// view with its colour bar and its removal bar, each on a dragger.</summary>
+		private static LayerButtonView LayerButtonItem(LayerButtonContext button) {
+			var item = new GameObject("LayerButton");
+			item.SetActive(false);
+			var view = item.AddComponent<LayerButtonView>();
+			view.Context = button;
+			view.ColorSelection = new GameObject("ColorSelection").AddComponent<ClothingColorSelectionView>();
+			view.ColorSelection.Context = button.ClothingColorSelection;
+			view.Removal = new GameObject("Removal").AddComponent<ClothingRemovalView>();
+			view.Removal.Context = button.ClothingRemoval;
+			view.Removal.Dragger = view.Removal.gameObject.AddComponent<TransformHorizontalDragger>();
+			view.Removal.Dragger.DragRoot = new GameObject("Bar").transform;
+			view.Removal.Dragger.MinPosition = -100;
+			foreach (var part in new Component[] { view.ColorSelection, view.Removal }) {
+				part.transform.SetParent(item.transform);
+			}
+			item.SetActive(true);
+			return view;
+		}
+
+		[Fact]
+		public void GarmentsAreLayeredSolvedClippedAndMeshed() {
+			using (var run = new ProgramRun()) {
+				DesignerTests.OpenDesigner(run);
+				LookContext look = Dress(run, "shirt-white", "jacket-denim");
+
+				Assert.Equal(new[] { "jacket-denim", "shirt-white" }, Layers(look));
+				var jacket = look.Layers[0];
+				var shirt = look.Layers[1];
+				Assert.Null(jacket.ParentLayer);
+				Assert.Same(jacket, shirt.ParentLayer);
+				Assert.Equal(new[] { 5, -5 }, jacket.Parts.Select(part => part.SortingOrder));
+				Assert.All(look.Layers.SelectMany(layer => layer.Parts), part => Assert.NotNull(part.Texture));
+				Assert.NotNull(jacket.Transition);
+				Assert.NotNull(jacket.Stretch);
+				var front = jacket.Parts[0];
+				Assert.NotEqual(front.InitialContour.Cycles[0].Points, front.StretchContour.Cycles[0].Points);
+				Assert.Same(front.StretchContour, front.CageContour);
+				var torso = shirt.Parts[0];
+				Assert.NotEqual(torso.StretchContour.Cycles[0].Points.Count, torso.CageContour.Cycles[0].Points.Count);
+				Assert.Null(shirt.Parts[1].Mesh);
+				Assert.All(look.Layers.SelectMany(layer => layer.Parts).Where(part => part.Mesh != null), part => {
+					Assert.Equal(part.Mesh.vertices.Length, part.Mesh.uv.Length);
+					Assert.NotEmpty(part.Mesh.triangles);
+				});
+
+				Dress(run, "tshirt-red");
+				Assert.Equal(new[] { "jacket-denim", "tshirt-red" }, Layers(look));
+				Assert.Empty(run.Errors);
+			}
+		}
+		[Fact]
+		public void LayerStackFollowsTheLookAndReloadsAFailedLayer() {
+			using (var run = new ProgramRun()) {
+				DesignerTests.OpenDesigner(run);
+				LookContext look = Dress(run, "shirt-white", "jacket-denim");
+				var stack = Context<LayerStackContext>();
+				Assert.Equal(Layers(look), stack.LayerButtons.Select(button => button.Clothing.Identifier));
+				run.RunUntil(() => stack.LayerButtons.All(button => button.Thumbnail != null));
+				var shirtButton = stack.LayerButtons[1];
+
+				shirtButton.DoFocusGained();
+				Assert.Equal("shirt-white", Context<LookEditorContext>().HighlightClothing.Identifier);
+				shirtButton.DoFocusLost();
+				Assert.Null(Context<LookEditorContext>().HighlightClothing);
+
+				shirtButton.DoSelect();
+				Assert.Equal("shirt-white", Context<ClothingDetailsContext>().Clothing.Identifier);
+
+				LayerButtonItem(shirtButton);
+				shirtButton.ClothingColorSelection.Variants.Single(variant => variant.Clothing.Identifier == "shirt-blue").DoSelect();
+				run.RunUntil(() => !look.IsLoading);
+				Assert.Equal(new[] { "jacket-denim", "shirt-blue" }, Layers(look));
+				Assert.Equal("shirt-blue", shirtButton.Clothing.Identifier);
+
+				run.CatalogServer.Dispose();
+				Dress(run, "trousers-black");
+				var trousersButton = stack.LayerButtons.Single(button => button.Clothing.Identifier == "trousers-black");
+				Assert.True(trousersButton.Layer.HasLoadingFailed);
+				run.StartCatalogServer();
+				trousersButton.DoSelect();
+				run.RunUntil(() => !trousersButton.Layer.IsLoading);
+				Assert.False(trousersButton.Layer.HasLoadingFailed);
+				Assert.NotEmpty(trousersButton.Layer.Parts);
+			}
+		}
+
+		[Fact]
+		public void DetailsShowGalleryShopVariantsAndRemove() {
+			using (var run = new ProgramRun()) {
+				DesignerTests.OpenDesigner(run);
+				LookContext look = Dress(run, "shirt-white", "jacket-denim");
+				Context<LayerStackContext>().LayerButtons[1].DoSelect();
+				var details = Context<ClothingDetailsContext>();
+				var gallery = details.Clothing.Gallery.Images;
+				run.RunUntil(() => gallery.All(image => image.Texture != null));
+				Assert.Same(gallery[0], details.SelectedGalleryImage);
+				details.DoSelectNextImage();
+				Assert.Same(gallery[1], details.SelectedGalleryImage);
+				details.DoSelectPrevImage();
+				Assert.Same(gallery[0], details.SelectedGalleryImage);
+				details.GalleryImageSelection.ImageButtons[1].DoSelect();
+				Assert.Same(gallery[1], details.SelectedGalleryImage);
+
+				details.DoVisitShopSite();
+				Assert.Equal(details.Clothing.Config.Url, Application.OpenedUrls.Last());
+				Object.FindObjectOfType<ClothingDetailsView>().ToggleProductInfo();
+				Assert.True(details.IsProductInfoVisible);
+
+				var priceTags = Context<LookPriceTagsContext>();
+				details.Variants.Single(variant => variant.Clothing.Identifier == "shirt-blue").DoSelect();
+				run.RunUntil(() => !look.IsLoading);
+				Assert.Equal("shirt-blue", details.Clothing.Identifier);
+				Assert.Equal(new[] { "jacket-denim", "shirt-blue" }, Layers(look));
+				Assert.Equal(new[] { "jacket-denim", "shirt-blue" }, priceTags.PriceTags.Select(tag => tag.Clothing.Identifier).OrderBy(id => id));
+
+				details.DoRemoveClothing();
+				Assert.Equal(new[] { "jacket-denim" }, Layers(look));
+				Assert.Equal(new[] { "jacket-denim" }, priceTags.PriceTags.Select(tag => tag.Clothing.Identifier));
+				bool shown = priceTags.ShowPriceTags;
+				priceTags.DoTogglePriceTags();
+				Assert.NotEqual(shown, priceTags.ShowPriceTags);
+				Assert.Empty(run.Errors);
+			}
+		}
+	}
+}
