@@ -10,6 +10,7 @@ using Belterex.Catalog.Core.Clothings.Services;
 using Belterex.Catalog.Core.Looks;
 using Belterex.Catalog.Core.Looks.Services;
 using Slash.Unity.GestureInput.Dragging;
+using Slash.Unity.GestureInput.Gestures.Drag;
 using UnityEngine;
 using Xunit;
 
@@ -49,6 +50,7 @@ namespace Belterex.Catalog.Tests.Flow {
 			view.Removal.Dragger = view.Removal.gameObject.AddComponent<TransformHorizontalDragger>();
 			view.Removal.Dragger.DragRoot = new GameObject("Bar").transform;
 			view.Removal.Dragger.MinPosition = -100;
+			view.Removal.gameObject.AddComponent<AutoTweenDragger>().Target = view.Removal.Dragger;
 			foreach (var part in new Component[] { view.ColorSelection, view.Removal }) {
 				part.transform.SetParent(item.transform);
 			}
@@ -159,6 +161,29 @@ namespace Belterex.Catalog.Tests.Flow {
 				priceTags.DoTogglePriceTags();
 				Assert.NotEqual(shown, priceTags.ShowPriceTags);
 				Assert.Empty(run.Errors);
+			}
+		}
+		[Fact]
+		public void DraggingALayerButtonOutRemovesItsGarment() {
+			using (var run = new ProgramRun()) {
+				DesignerTests.OpenDesigner(run);
+				LookContext look = Dress(run, "shirt-white", "jacket-denim");
+				var bar = LayerButtonItem(Context<LayerStackContext>().LayerButtons[1]).Removal.Dragger;
+
+				bar.OnBeginDrag(new BeginDragEventData());
+				bar.OnDrag(new DragEventData { WorldDelta = new Vector3(-30, 0, 0) });
+				bar.OnEndDrag(new EndDragEventData());
+				Assert.Equal(-30, bar.Position);
+				run.RunUntil(() => bar.Position == 0);
+				Assert.Equal(2, look.Layers.Count);
+
+				bar.OnBeginDrag(new BeginDragEventData());
+				bar.OnDrag(new DragEventData { WorldDelta = new Vector3(-80, 0, 0) });
+				bar.OnEndDrag(new EndDragEventData());
+				Assert.Equal(new[] { "jacket-denim" }, Layers(look));
+				var front = look.Layers[0].Parts[0];
+				Assert.Null(look.Layers[0].Stretch);
+				Assert.Same(front.InitialContour, front.StretchContour);
 			}
 		}
 	}
