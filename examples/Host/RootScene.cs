@@ -4,8 +4,10 @@
 using Belterex.Catalog.Calsaza.Application.Bridges;
 using Belterex.Catalog.Calsaza.Application.Configs;
 using Belterex.Catalog.Calsaza.Application.Diagnostics;
+using Belterex.Catalog.Calsaza.ClothingDatabase.Diagnostics;
 using Belterex.Catalog.Calsaza.Designer.Configs;
 using Belterex.Catalog.Calsaza.Input;
+using Belterex.Catalog.Calsaza.LookEditor.Diagnostics;
 using Belterex.Catalog.Core.ClothingCategories.Configs;
 using Belterex.Catalog.Core.Clothings.Configs;
 using Belterex.Catalog.Core.Errors.Configs;
@@ -16,6 +18,7 @@ using Belterex.Catalog.Core.Shuffling.Logic;
 using Belterex.Catalog.Core.Thumbnails.Scripts.Configs;
 using Slash.Unity.StrangeIoC.Modules;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace Belterex.Catalog.Host {
 	public static class RootScene {
@@ -29,7 +32,8 @@ namespace Belterex.Catalog.Host {
 			settingsObject.AddComponent<ApplicationSettingsHolder>().DesignerSettings = new DesignerModule.Settings {
 				SharingSettings = new SharingModule.Settings { EditingLookRenderTexture = lookRenderTexture },
 			};
-			new GameObject("Input").AddComponent<ApplicationInputModule>();
+			var input = new GameObject("Input").AddComponent<ApplicationInputModule>();
+			input.Raycaster = new GameObject("EventSystem").AddComponent<EventSystem>().RaycastAll;
 
 			var root = new GameObject("Root").AddComponent<ModuleContextView>();
 			root.Bridges.Add(typeof(ApplicationEntryBridge));
@@ -41,6 +45,9 @@ namespace Belterex.Catalog.Host {
 			root.Configs.Add(new ShufflingModule(new RandomShuffleService.Settings()));
 
 			new GameObject("DebugConsole").AddComponent<ApplicationLunarActions>();
+			// The other debug-console actions sit in the scenes of the modules that bind what they use.
+			ModuleContext.SceneObjects["Designer"] = new[] { typeof(DatabaseLunarActions) };
+			ModuleContext.SceneObjects["LookEditor"] = new[] { typeof(LookEditorLunarActions) };
 			return root;
 		}
 	}

@@ -3,12 +3,14 @@
 // Loading: each new module gets a fresh SetupModuleSignal, then all injection, command and mediation
 // bindings are mapped (sub-modules first), bridges created, injected and initialised, setup settings
 // dispatched (only where a module has some), ModuleSetupSignal; on a later frame the scenes open (one
-// GameObject per bound view type, its scene references filled with blank placeholders) and ModuleLaunchedSignal fires. A loaded type is not bound again, only
+// GameObject per bound view type and per scene object the host names, its scene references filled
+// with blank placeholders) and ModuleLaunchedSignal fires. A loaded type is not bound again, only
 // set up again with the new settings; unloading removes its views and bridges and unmaps its
 // cross-context bindings.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Slash.Unity.StrangeIoC.Configs;
 using Slash.Unity.StrangeIoC.Coroutines;
 using Slash.Unity.StrangeIoC.Modules.Signals;
@@ -28,6 +30,10 @@ namespace Slash.Unity.StrangeIoC.Modules {
 		private readonly MonoBehaviour runner;
 		private readonly Dictionary<Type, Loaded> loaded = new Dictionary<Type, Loaded>();
 		private readonly List<Bridge> bridges = new List<Bridge>();
+
+		/// <summary>Objects that the engine's scenes hold besides the views (such as debug-console actions), by
+		/// scene name; the host names them. They are created after the scene's views.</summary>
+		public static readonly Dictionary<string, Type[]> SceneObjects = new Dictionary<string, Type[]>();
 
 		public ModuleContext(MonoBehaviour runner) {
 			this.runner = runner;
@@ -153,7 +159,8 @@ namespace Slash.Unity.StrangeIoC.Modules {
 				if (string.IsNullOrEmpty(module.Config.SceneName) || !this.IsLoaded(module)) {
 					continue;
 				}
-				foreach (Type viewType in module.SceneViews()) {
+				SceneObjects.TryGetValue(module.Config.SceneName, out Type[] objects);
+				foreach (Type viewType in module.SceneViews().Concat(objects ?? Type.EmptyTypes)) {
 					GameObject gameObject = new GameObject(viewType.Name);
 					module.Objects.Add(gameObject);
 					gameObject.SetActive(false);

@@ -3,6 +3,7 @@
 //   CALSAZA_PERSISTENT_DATA_PATH   (default: <local app data>/Calsaza; created when read)
 //   CALSAZA_STREAMING_ASSETS_PATH  (default: <program folder>/StreamingAssets)
 //   CALSAZA_PLATFORM               (a RuntimePlatform name; default from the running OS)
+//   CALSAZA_MOBILE                 (1: a mobile device, such as a web build in a phone's browser)
 //   CALSAZA_VERSION, CALSAZA_IDENTIFIER
 // PlayerPrefs are kept in PlayerPrefs.json under the persistent data path.
 using System;
@@ -56,7 +57,7 @@ namespace UnityEngine {
 		public static bool isMobilePlatform {
 			get {
 				RuntimePlatform p = platform;
-				return p == RuntimePlatform.IPhonePlayer || p == RuntimePlatform.Android;
+				return p == RuntimePlatform.IPhonePlayer || p == RuntimePlatform.Android || Setting("CALSAZA_MOBILE", "0") == "1";
 			}
 		}
 

@@ -342,7 +342,9 @@ namespace UnityEngine {
 
 		/// <summary>What a scene would fill in: each empty serialized field of the component that refers to a
 		/// component, a game object or a texture gets a blank placeholder (a child object of the component's,
-		/// with the component on it, filled the same way; a blank texture). Call it before the object wakes.</summary>
+		/// with the component on it, filled the same way; a blank texture). A field of one of the program's own
+		/// component types that a top-level object (a view) or a network state already has gets that one, as a
+		/// scene holds it once. Call it before the object wakes.</summary>
 		internal static void FillSceneReferences(Component component, int depth = 0) {
 			for (var t = component.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType) {
 				foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
@@ -351,8 +353,12 @@ namespace UnityEngine {
 						continue;
 					}
 					var type = field.FieldType;
+					var existing = typeof(Component).IsAssignableFrom(type) && type.Assembly != typeof(Engine).Assembly
+						? Object.FindObjectOfType(type) as Component : null;
 					Object placeholder = null;
-					if (typeof(Texture).IsAssignableFrom(type) && !type.IsAbstract) {
+					if (existing != null && (existing is Networking.NetworkBehaviour || existing.transform.parent == null)) {
+						placeholder = existing;
+					} else if (typeof(Texture).IsAssignableFrom(type) && !type.IsAbstract) {
 						placeholder = type == typeof(RenderTexture) ? new RenderTexture(256, 256, 24) : new Texture2D(4, 4);
 					} else if (depth < 3 && (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)) {
 						var child = new GameObject(field.Name);

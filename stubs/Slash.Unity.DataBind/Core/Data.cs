@@ -136,8 +136,9 @@ namespace Slash.Unity.DataBind.Core.Data {
 			this.items = new List<T>();
 		}
 
+		/// <summary>Starts with the items; none for null.</summary>
 		public Collection(IEnumerable<T> items) {
-			this.items = new List<T>(items);
+			this.items = items == null ? new List<T>() : new List<T>(items);
 		}
 
 		public int Count {

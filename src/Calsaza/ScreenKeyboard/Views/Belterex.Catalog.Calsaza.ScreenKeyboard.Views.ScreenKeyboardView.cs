@@ -43,6 +43,8 @@ namespace Belterex.Catalog.Calsaza.ScreenKeyboard.Views
         public void Open(TMP_InputField inputField)
         {
             this.selectedInputField = inputField;
+            // The keyboard starts from the field's text, not from the field it was open for before.
+            this.Context.Text = inputField.text;
             this.Context.IsVisible = true;
         }
 

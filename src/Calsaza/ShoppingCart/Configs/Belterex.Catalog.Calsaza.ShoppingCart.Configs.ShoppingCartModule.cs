@@ -4,6 +4,7 @@ namespace Belterex.Catalog.Calsaza.ShoppingCart.Configs
     using strange.extensions.injector.api;
     using strange.extensions.mediation.api;
     using Belterex.Catalog.Core.Carts.Configs;
+    using Belterex.Catalog.Calsaza.ScreenKeyboard.Views;
     using Belterex.Catalog.Calsaza.ShoppingCart.Signals;
     using Belterex.Catalog.Calsaza.ShoppingCart.Views;
     using Belterex.Catalog.Calsaza.WaitOverlay.Configs;
@@ -34,6 +35,7 @@ namespace Belterex.Catalog.Calsaza.ShoppingCart.Configs
         {
             mediationBinder.BindView<ShoppingCartView>().ToMediator<ShoppingCartMediator>();
             mediationBinder.BindView<ShoppingCartButtonView>().ToMediator<ShoppingCartButtonMediator>();
+            mediationBinder.BindView<ScreenKeyboardView>().ToMediator<ScreenKeyboardMediator>();
         }
     }
 }

@@ -15,11 +15,16 @@ namespace Belterex.Catalog.Core.LookEditor.Network
 	/// <summary>
 	/// Keeps the network state in sync with the local state.
 	/// </summary>
-	[Obsolete("Out of date")]
 	public class LookEditorNetworkMediator : BaseNetworkMediator<LookEditorNetworkView, LookEditorNetworkState>
 	{
 		[Inject]
+		public ClothingAddedSignal ClothingAddedSignal { get; set; }
+
+		[Inject]
 		public ClothingContextService ClothingContextService { get; set; }
+
+		[Inject]
+		public ClothingRemovedSignal ClothingRemovedSignal { get; set; }
 
 		[Inject]
 		public ClothingsChangedSignal ClothingsChangedSignal { get; set; }
@@ -56,6 +61,8 @@ namespace Belterex.Catalog.Core.LookEditor.Network
 		{
 			EditingLookChangedSignal.AddListener(OnEditingLookChanged);
 			ClothingsChangedSignal.AddListener(OnLocalClothingsChanged);
+			ClothingAddedSignal.AddListener(OnLocalClothingAddedOrRemoved);
+			ClothingRemovedSignal.AddListener(OnLocalClothingAddedOrRemoved);
 		}
 
 		/// <summary>
@@ -70,6 +77,8 @@ namespace Belterex.Catalog.Core.LookEditor.Network
 		{
 			EditingLookChangedSignal.RemoveListener(OnEditingLookChanged);
 			ClothingsChangedSignal.RemoveListener(OnLocalClothingsChanged);
+			ClothingAddedSignal.RemoveListener(OnLocalClothingAddedOrRemoved);
+			ClothingRemovedSignal.RemoveListener(OnLocalClothingAddedOrRemoved);
 		}
 
 		protected override void UnregisterState(LookEditorNetworkState state)
@@ -94,6 +103,14 @@ namespace Belterex.Catalog.Core.LookEditor.Network
 		{
 			Collection<ClothingContext> clothings = this.ClothingSelectionService.Look == null ? null : this.ClothingSelectionService.Look.Clothings;
 			UpdateRemoteClothings(this.State, clothings);
+		}
+
+		/// <summary>
+		/// Garments added to or removed from the look one by one (the designer's way of dressing).
+		/// </summary>
+		private void OnLocalClothingAddedOrRemoved(LookContext look, ClothingContext clothing)
+		{
+			UpdateRemoteClothings(this.State, look.Clothings);
 		}
 
 		private void OnRemoteClothingsChanged(IEnumerable<string> clothingIds)

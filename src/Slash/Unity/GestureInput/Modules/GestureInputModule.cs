@@ -53,8 +53,10 @@ namespace Slash.Unity.GestureInput.Modules {
 			if(this.Raycaster == null) {
 				return null;
 			}
+			// A parent that is hit itself was asked already on the way up from its child.
+			var asked = new HashSet<Transform>();
 			foreach(GameObject hit in this.Raycaster(screenPosition)) {
-				for(Transform target = hit.transform; target != null; target = target.parent) {
+				for(Transform target = hit.transform; target != null && asked.Add(target); target = target.parent) {
 					foreach(MonoBehaviour handler in target.GetComponents<MonoBehaviour>()) {
 						if(!handler.isActiveAndEnabled) {
 							continue;

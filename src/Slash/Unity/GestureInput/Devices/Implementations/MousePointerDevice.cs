@@ -5,11 +5,12 @@ namespace Slash.Unity.GestureInput.Devices.Implementations {
 
 	/// <summary>
 	/// The mouse as pointer, read from UnityEngine.Input. The UI lives on a screen-space canvas,
-	/// so the world position is the screen position (one unit per pixel).
+	/// so the world position is the screen position (one unit per pixel). On the kiosk's touch
+	/// screen a touch arrives as the left button, so that button is named "Tap".
 	/// </summary>
 	[Serializable]
 	public class MousePointerDevice : IPointerDevice {
-		private static readonly string[] ButtonNames = { "Left", "Right", "Middle" };
+		private static readonly string[] ButtonNames = { "Tap", "Right", "Middle" };
 
 		public Vector2 ScreenPosition {
 			get { return Input.mousePosition; }

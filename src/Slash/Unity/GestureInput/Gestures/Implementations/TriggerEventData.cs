@@ -5,7 +5,7 @@ namespace Slash.Unity.GestureInput.Gestures.Implementations {
 	/// </summary>
 	public class TriggerEventData : IGestureData {
 		/// <summary>
-		/// Name of the pointer button that was pressed (e.g. "Left").
+		/// Name of the pointer button that was pressed (e.g. "Tap").
 		/// </summary>
 		public string Button { get; set; }
 

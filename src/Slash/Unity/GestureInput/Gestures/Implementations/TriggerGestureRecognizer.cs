@@ -3,15 +3,20 @@ using System.Collections.Generic;
 using Slash.Unity.GestureInput.Devices;
 using Slash.Unity.GestureInput.Gestures.Trigger;
 using Slash.Unity.GestureInput.Modules;
+using UnityEngine;
 
 namespace Slash.Unity.GestureInput.Gestures.Implementations {
 
 	/// <summary>
-	/// A press and release of the pointer is a trigger, handed to the trigger handlers where the
-	/// press was. How far the pointer moved meanwhile goes with it, so each source decides.
+	/// A press and release of the pointer that moved no farther than MoveThreshold is a trigger,
+	/// handed to the trigger handlers where the press was. How far the pointer moved goes with it,
+	/// so a source can be stricter.
 	/// </summary>
 	[Serializable]
 	public class TriggerGestureRecognizer : GestureRecognizer<TriggerEventData> {
+		[Tooltip("Distance the pointer may move between press and release (in mm); a longer move is no trigger")]
+		public float MoveThreshold = 2f;
+
 		private PointerTouchDetection touchDetection;
 
 		private IPointerDevice pointer;
@@ -27,7 +32,8 @@ namespace Slash.Unity.GestureInput.Gestures.Implementations {
 		}
 
 		public override void Process() {
-			if(this.pointer == null || this.touchDetection == null || !this.touchDetection.TouchEnded) {
+			if(this.pointer == null || this.touchDetection == null || !this.touchDetection.TouchEnded ||
+				this.touchDetection.MaxMoveDistance > this.MoveThreshold) {
 				return;
 			}
 
