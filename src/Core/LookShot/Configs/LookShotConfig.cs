@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Belterex.Catalog.Core.LookShot.Commands;
 using Belterex.Catalog.Core.LookShot.Signals;
 using Slash.Unity.StrangeIoC.Configs;
 using strange.extensions.command.api;
@@ -21,6 +22,7 @@ namespace Belterex.Catalog.Core.LookShot.Configs
 
         public override void MapBindings(ICommandBinder commandBinder)
         {
+            commandBinder.Bind<ShareLookSignal>().To<ShareLookCommand>();
         }
 
         #endregion

@@ -18,6 +18,9 @@ namespace Belterex.Catalog.Core.Looks.Commands {
 		public ClothingSelectionService ClothingSelectionService { get; set; }
 
 		[Inject]
+		public EditingLookChangedSignal EditingLookChangedSignal { get; set; }
+
+		[Inject]
 		public UpdateSelectedClothingSignal UpdateSelectedClothingSignal { get; set; }
 
 		public override void Execute() {
@@ -29,6 +32,12 @@ namespace Belterex.Catalog.Core.Looks.Commands {
 
 			// An empty look still triggers no selection refresh.
 			if (look.Clothings.Count == 0) return;
+			// A saved look is never cleared in place; an empty unsaved look becomes the editing look.
+			if (look.IsSaved) {
+				this.ClothingSelectionService.Look = new LookContext();
+				this.EditingLookChangedSignal.Dispatch(this.ClothingSelectionService.Look);
+				return;
+			}
 
 			// Iterates over a copy because the loop removes from look.Clothings.
 			var clothings = new List<ClothingContext>(look.Clothings);

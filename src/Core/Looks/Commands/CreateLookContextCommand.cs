@@ -1,8 +1,11 @@
 namespace Belterex.Catalog.Core.Looks.Commands
 {
+    using System.Collections.Generic;
     using UnityEngine;
+    using Belterex.Catalog.Core.Clothings.Contexts;
     using Belterex.Catalog.Core.Clothings.Services;
     using Belterex.Catalog.Core.Looks.Services;
+    using Belterex.Catalog.Core.Tuck.Models;
     using strange.extensions.command.impl;
 
     /// <summary>
@@ -23,6 +26,9 @@ namespace Belterex.Catalog.Core.Looks.Commands
         [Inject]
         public LookService LookService { get; set; }
 
+        [Inject]
+        public TuckModel TuckModel { get; set; }
+
         public override void Execute()
         {
             var lookData = LookService.GetLook(LookId);
@@ -32,13 +38,7 @@ namespace Belterex.Catalog.Core.Looks.Commands
                 return;
             }
 
-            var lookContext = new LookContext
-            {
-                Id = LookId,
-                IsSaved = true,
-                Likes = lookData.Likes
-            };
-
+            var clothings = new List<ClothingContext>();
             foreach (var clothingIdentifier in lookData.Clothings)
             {
                 // A clothing without a context is logged and skipped, so the look context keeps
@@ -50,8 +50,16 @@ namespace Belterex.Catalog.Core.Looks.Commands
                     continue;
                 }
 
-                lookContext.Clothings.Add(clothingContext);
+                clothings.Add(clothingContext);
             }
+
+            // The layers are built from the clothings, so the look shows like any look when loaded.
+            var lookContext = new LookContext(clothings, TuckModel.IsTuckEnabled)
+            {
+                Id = LookId,
+                IsSaved = true,
+                Likes = lookData.Likes
+            };
 
             LookContextService.SetContext(LookId, lookContext);
         }
