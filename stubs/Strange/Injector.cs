@@ -1,7 +1,8 @@
 // Stand-in for the IoC framework's injector (strange.extensions.injector.*, outside code, not in this
 // repository): bindings by type and optional name, built in any order from Bind<T>(); a bound
 // instance (To/ToValue) wins over ToSingleton (one lazy instance), otherwise each request creates a new
-// object. Created objects and bound instances get their [Inject] properties filled once. CrossContext
+// object, through its constructor with the fewest parameters (resolved from the bindings). Created objects
+// and bound instances get their [Inject] properties filled once. CrossContext
 // is accepted: there is one context.
 using System;
 using System.Collections.Generic;
@@ -129,14 +130,30 @@ namespace strange.extensions.injector {
 			if (binding.IsSingleton) {
 				if (binding.Value == null) {
 					// Stored before injection, so cyclic injections get the same instance.
-					binding.Value = Activator.CreateInstance(binding.Key);
+					binding.Value = this.Create(binding.Key);
 					this.Inject(binding.Value);
 				}
 				return binding.Value;
 			}
-			object instance = Activator.CreateInstance(binding.Key);
+			object instance = this.Create(binding.Key);
 			this.Inject(instance);
 			return instance;
+		}
+
+		/// <summary>Creates the type through its constructor with the fewest parameters, each resolved from the bindings.</summary>
+		private object Create(Type type) {
+			ConstructorInfo constructor = null;
+			foreach (ConstructorInfo candidate in type.GetConstructors()) {
+				if (constructor == null || candidate.GetParameters().Length < constructor.GetParameters().Length) {
+					constructor = candidate;
+				}
+			}
+			ParameterInfo[] parameters = constructor.GetParameters();
+			object[] args = new object[parameters.Length];
+			for (int i = 0; i < parameters.Length; i++) {
+				args[i] = this.GetInstance(parameters[i].ParameterType, null);
+			}
+			return constructor.Invoke(args);
 		}
 
 		private static PropertyInfo[] Injectables(Type type) {

@@ -9,6 +9,7 @@ using Belterex.Catalog.Calsaza.CategorySelection.Commands;
 using Belterex.Catalog.Calsaza.CategorySelection.Models;
 using Belterex.Catalog.Calsaza.CategorySelection.Signals;
 using Belterex.Catalog.Calsaza.CategorySelection.Views;
+using Belterex.Catalog.Calsaza.Shuffling.Configs;
 
 namespace Belterex.Catalog.Calsaza.CategorySelection.Configs
 {
@@ -33,9 +34,10 @@ namespace Belterex.Catalog.Calsaza.CategorySelection.Configs
         /// </summary>
         public CategorySelectionModule()
         {
-            // Scene for this module; filter bindings come in through the sub module.
+            // Scene for this module; filter bindings and the shuffle button come in through the sub modules.
             this.SceneName = "CategorySelection";
             this.AddSubModule<FiltersModule>();
+            this.AddSubModule<ShufflingUIModule>();
         }
 
         /// <summary>
