@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Belterex.Catalog.Calsaza.CategorySelection.Views;
+using Belterex.Catalog.Calsaza.ClothingPreview.Views;
 using Belterex.Catalog.Calsaza.NavigationBar.Views;
 using Belterex.Catalog.Calsaza.OutfitMenu.Views;
 using Belterex.Catalog.Calsaza.ProductSelection.Views;
@@ -85,6 +86,24 @@ namespace Belterex.Catalog.Tests.Flow {
 				DesignerTests.OpenDesigner(run);
 				LoadSavedLook(run, Context<LookActionsContext>());
 				Assert.Empty(run.Errors);
+			}
+		}
+		[Fact]
+		public void PreviewShowsTheCategorysGarmentWhileTheLookIsEmpty() {
+			using (var run = new ProgramRun()) {
+				DesignerTests.OpenDesigner(run);
+				var preview = Context<ClothingPreviewContext>();
+				Assert.Null(preview.ClothingLayer);
+				Context<NavigationBarContext>().DoToggleCategorySelection();
+				var categories = Context<CategorySelectionContext>();
+				categories.CategoryButtons.Single(button => button.Category.Identifier == "dresses").DoSelect();
+				Assert.Equal("dress-yellow", preview.ClothingLayer.Clothing.Identifier);
+
+				DressingTests.Dress(run, "dress-yellow");
+				Assert.Null(preview.ClothingLayer);
+				Context<NavigationBarContext>().DoToggleOutfitMenu();
+				Context<OutfitMenuContext>().DoClearLook();
+				Assert.Equal("dress-yellow", preview.ClothingLayer.Clothing.Identifier);
 			}
 		}
 	}

@@ -8,6 +8,7 @@ using Belterex.Catalog.Calsaza.Bookmarks.Configs;
 using Belterex.Catalog.Calsaza.Bookmarks.Signals;
 using Belterex.Catalog.Calsaza.CategorySelection.Configs;
 using Belterex.Catalog.Calsaza.ClothingDetails.Configs;
+using Belterex.Catalog.Calsaza.ClothingPreview.Configs;
 using Belterex.Catalog.Calsaza.ClothingSelection.Bridges;
 using Belterex.Catalog.Calsaza.ClothingSelection.Configs;
 using Belterex.Catalog.Calsaza.Designer.Bridges;
@@ -96,6 +97,8 @@ namespace Belterex.Catalog.Calsaza.Designer.Configs
             // null.
             this.AddSubModule<SharingModule>(new SharingModule(settings.SharingSettings));
             this.AddSubModule<TuckUIModule>();
+            this.AddSubModule<ClothingPreviewModule>();
+            this.AddBridge<DesignerClothingPreviewBridge>();
 
         }
 
