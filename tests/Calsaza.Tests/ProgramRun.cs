@@ -24,6 +24,12 @@ namespace Belterex.Catalog.Tests {
 
 		public CatalogServer CatalogServer;
 
+		public readonly int MailerPort = FreePort();
+
+		public MailServer MailServer;
+
+		public readonly string OutboxPath;
+
 		public readonly string PersistentDataPath;
 
 		public readonly string StreamingAssetsPath;
@@ -37,6 +43,8 @@ namespace Belterex.Catalog.Tests {
 			this.StreamingAssetsPath = Directory.CreateDirectory(Path.Combine(folder, "streaming")).FullName;
 			Environment.SetEnvironmentVariable("CALSAZA_PERSISTENT_DATA_PATH", this.PersistentDataPath);
 			Environment.SetEnvironmentVariable("CALSAZA_STREAMING_ASSETS_PATH", this.StreamingAssetsPath);
+			this.OutboxPath = Path.Combine(folder, "outbox");
+			Environment.SetEnvironmentVariable("CALSAZA_MAILER_URL", string.Format("http://127.0.0.1:{0}/mailer.php", this.MailerPort));
 			Debug.Logged += this.OnLogged;
 			this.Root = RootScene.Build();
 		}
@@ -51,6 +59,11 @@ namespace Belterex.Catalog.Tests {
 
 		public void StartCatalogServer() {
 			this.CatalogServer = new CatalogServer(Path.Combine(AppContext.BaseDirectory, "catalog"), this.CatalogPort);
+		}
+
+		/// <summary>The stand-in web mailer, with the program's default token.</summary>
+		public void StartMailServer() {
+			this.MailServer = new MailServer(this.OutboxPath, this.MailerPort, "YOUR_WEB_MAILER_TOKEN");
 		}
 
 		public IEnumerable<string> Errors {
@@ -68,9 +81,11 @@ namespace Belterex.Catalog.Tests {
 		public void Dispose() {
 			Engine.Reset();
 			this.CatalogServer?.Dispose();
+			this.MailServer?.Dispose();
 			Debug.Logged -= this.OnLogged;
 			Environment.SetEnvironmentVariable("CALSAZA_PERSISTENT_DATA_PATH", null);
 			Environment.SetEnvironmentVariable("CALSAZA_STREAMING_ASSETS_PATH", null);
+			Environment.SetEnvironmentVariable("CALSAZA_MAILER_URL", null);
 			Directory.Delete(Path.GetDirectoryName(this.PersistentDataPath), true);
 		}
 

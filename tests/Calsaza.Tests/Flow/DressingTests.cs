@@ -32,7 +32,7 @@ namespace Belterex.Catalog.Tests.Flow {
 			return look.Layers.Select(layer => layer.Clothing.Identifier).ToArray();
 		}
 
-		private static T Context<T>() where T : class {
+		internal static T Context<T>() where T : class {
 			return Object.FindObjectsOfType(typeof(MonoBehaviour)).Select(view => view.GetType().GetProperty("Context")?.GetValue(view)).OfType<T>().First();
 		}
 

@@ -1,3 +1,4 @@
+using System;
 using Belterex.Catalog.Core.Carts.Commands;
 using Belterex.Catalog.Core.Carts.Models;
 using Belterex.Catalog.Core.Carts.Signals;
@@ -19,11 +20,11 @@ namespace Belterex.Catalog.Core.Carts.Configs {
         /// <inheritdoc />
         public override void MapBindings(IInjectionBinder injectionBinder) {
             // The mail sender is bound to one prebuilt instance, so every injection receives the
-            // same WebMailSenderService with these settings.
+            // same WebMailSenderService with these settings (CALSAZA_MAILER_URL/_TOKEN, else these).
             injectionBinder.Bind<IMailSenderService>()
                 .ToValue(new WebMailSenderService(new WebMailSenderService.Settings {
-                    WebMailerUrl = "https://mailer.example/mailer.php",
-                    WebMailerToken = "YOUR_WEB_MAILER_TOKEN",
+                    WebMailerUrl = Environment.GetEnvironmentVariable("CALSAZA_MAILER_URL") ?? "https://mailer.example/mailer.php",
+                    WebMailerToken = Environment.GetEnvironmentVariable("CALSAZA_MAILER_TOKEN") ?? "YOUR_WEB_MAILER_TOKEN",
                 }))
                 .ToSingleton();
             // Cross-context singletons give every StrangeIoC context the same Cart and signal
