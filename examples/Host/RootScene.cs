@@ -31,6 +31,7 @@ namespace Belterex.Catalog.Host {
 			var settingsObject = new GameObject("ApplicationSettings");
 			settingsObject.AddComponent<ApplicationSettingsHolder>().DesignerSettings = new DesignerModule.Settings {
 				SharingSettings = new SharingModule.Settings { EditingLookRenderTexture = lookRenderTexture },
+				StartWithSlideshow = System.Environment.GetEnvironmentVariable("CALSAZA_SLIDESHOW") == "1",
 			};
 			var input = new GameObject("Input").AddComponent<ApplicationInputModule>();
 			input.Raycaster = new GameObject("EventSystem").AddComponent<EventSystem>().RaycastAll;

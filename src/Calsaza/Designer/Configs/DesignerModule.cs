@@ -45,6 +45,11 @@ namespace Belterex.Catalog.Calsaza.Designer.Configs
         public class Settings
         {
             public SharingModule.Settings SharingSettings;
+
+            /// <summary>
+            /// After the tap, the slideshow stage comes first; a category picked there opens the designer.
+            /// </summary>
+            public bool StartWithSlideshow;
         }
         #endregion
 

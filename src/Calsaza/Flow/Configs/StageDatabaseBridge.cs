@@ -85,7 +85,12 @@ namespace Belterex.Catalog.Calsaza.Flow.Configs {
 			this.LoadModuleByTypeSignal.Dispatch(typeof(Bookmarks.Configs.BookmarksUIConfig));
 			this.LoadModuleByTypeSignal.Dispatch(typeof(OutfitMenu.Configs.OutfitMenuConfig));
 			this.LoadModuleByTypeSignal.Dispatch(typeof(NavigationBarModule));
-			this.LoadModuleSignal.Dispatch(new DesignerModule(this.DesignerSettings, null));
+			if (this.DesignerSettings.StartWithSlideshow) {
+				this.LoadModuleByTypeSignal.Dispatch(typeof(Slideshow.Configs.SlideshowModule));
+				this.Context.AddBridge(typeof(StageSlideshowBridge));
+			} else {
+				this.LoadModuleSignal.Dispatch(new DesignerModule(this.DesignerSettings, null));
+			}
 
 			this.Context.AddBridge(typeof(Designer.Bridges.DesignerIntroBridge));
 			// Removing itself last keeps the flow one-shot; a second database initialized signal

@@ -1,5 +1,8 @@
 using Slash.Unity.DataBind.StrangeIoC;
 using Belterex.Catalog.Calsaza.LookRenderer.Signals;
+using Belterex.Catalog.Core.ClothingCombination.Logic;
+using Belterex.Catalog.Core.Looks.Commands;
+using Belterex.Catalog.Core.Looks.Signals;
 
 namespace Belterex.Catalog.Calsaza.LookRenderer.Views
 {
@@ -12,7 +15,19 @@ namespace Belterex.Catalog.Calsaza.LookRenderer.Views
 		#region Properties
 
 		[Inject]
+		public LoadLookLayerSignal LoadLookLayerSignal { get; set; }
+
+		[Inject]
+		public LookCollisionSolver LookCollisionSolver { get; set; }
+
+		[Inject]
 		public RenderLookSignal RenderLookSignal { get; set; }
+
+		[Inject]
+		public UpdateClothingMeshesSignal UpdateClothingMeshesSignal { get; set; }
+
+		[Inject]
+		public UpdateLayerCageSignal UpdateLayerCageSignal { get; set; }
 
 		#endregion
 
@@ -32,10 +47,41 @@ namespace Belterex.Catalog.Calsaza.LookRenderer.Views
 			this.RenderLookSignal.RemoveListener(this.OnRenderLook);
 		}
 
+		/// <summary>
+		/// The look's layers are loaded, solved, caged and meshed first, as for the editing look;
+		/// the look is drawn once the last layer has loaded (or failed).
+		/// </summary>
 		private void OnRenderLook(RenderLookParams data)
 		{
 			// Throws if data is null.
-			this.View.RenderLook(data.Look, data.TargetTexture);
+			var pendingLayers = data.Look.Layers.Count;
+			void OnLayerLoaded()
+			{
+				if (--pendingLayers > 0)
+				{
+					return;
+				}
+				this.LookCollisionSolver.Solve(data.Look.Layers);
+				foreach (var layer in data.Look.Layers)
+				{
+					this.UpdateLayerCageSignal.Dispatch(layer);
+				}
+				foreach (var layer in data.Look.Layers)
+				{
+					this.UpdateClothingMeshesSignal.Dispatch(layer);
+				}
+				this.View.RenderLook(data.Look, data.TargetTexture);
+			}
+
+			pendingLayers++;
+			foreach (var layer in data.Look.Layers)
+			{
+				this.LoadLookLayerSignal.Dispatch(new LoadLookLayerParams
+				{
+					LookLayer = layer, OnSuccess = OnLayerLoaded, OnError = exception => OnLayerLoaded()
+				});
+			}
+			OnLayerLoaded();
 		}
 
 		#endregion
