@@ -13,10 +13,6 @@ using Xunit;
 
 namespace Belterex.Catalog.Tests.Flow {
 	public class CatalogMenuTests {
-		private static T Context<T>() where T : class {
-			return Object.FindObjectsOfType(typeof(MonoBehaviour)).Select(view => view.GetType().GetProperty("Context")?.GetValue(view)).OfType<T>().First();
-		}
-
 		private static ProductSelectionContext Products() {
 			return Object.FindObjectOfType<ProductSelectionView>().Context;
 		}
@@ -31,8 +27,8 @@ namespace Belterex.Catalog.Tests.Flow {
 
 		/// <summary>Opens the catalog from the navigation bar and picks bottoms, then trousers.</summary>
 		private static void OpenTrousers(ProgramRun run) {
-			Context<NavigationBarContext>().DoToggleCategorySelection();
-			var categories = Context<CategorySelectionContext>();
+			DressingTests.Context<NavigationBarContext>().DoToggleCategorySelection();
+			var categories = DressingTests.Context<CategorySelectionContext>();
 			categories.CategoryButtons.Single(button => button.Category.Identifier == "bottoms").DoSelect();
 			categories.SubCategoryButtons.Single(button => button.Category.Identifier == "bottoms/trousers").DoSelect();
 			run.RunFrames(3);
@@ -43,9 +39,9 @@ namespace Belterex.Catalog.Tests.Flow {
 		public void CatalogMenuOpensACategorysGarments() {
 			using (var run = new ProgramRun()) {
 				DesignerTests.OpenDesigner(run);
-				var menu = Context<CatalogMenuContext>();
-				var categories = Context<CategorySelectionContext>();
-				Context<NavigationBarContext>().DoToggleCategorySelection();
+				var menu = DressingTests.Context<CatalogMenuContext>();
+				var categories = DressingTests.Context<CategorySelectionContext>();
+				DressingTests.Context<NavigationBarContext>().DoToggleCategorySelection();
 				Assert.True(menu.IsVisible);
 				menu.DoCancel();
 				Assert.False(menu.IsVisible);
@@ -59,7 +55,7 @@ namespace Belterex.Catalog.Tests.Flow {
 				Assert.All(Products().Buttons, button => Assert.NotNull(button.Thumbnail.Texture));
 				Assert.Empty(run.Errors);
 
-				Context<OutfitMenuContext>().DoShowBookmarks();
+				DressingTests.Context<OutfitMenuContext>().DoShowBookmarks();
 				run.RunFrames(3);
 				categories.CategoryButtons.Single(button => button.Category.Identifier == "bottoms").DoSelect();
 				Assert.DoesNotContain(categories.SubCategoryButtons, button => button.IsSelected);
@@ -71,10 +67,10 @@ namespace Belterex.Catalog.Tests.Flow {
 			using (var run = new ProgramRun()) {
 				DesignerTests.OpenDesigner(run);
 				OpenTrousers(run);
-				var menu = Context<CatalogMenuContext>();
-				var categories = Context<CategorySelectionContext>();
+				var menu = DressingTests.Context<CatalogMenuContext>();
+				var categories = DressingTests.Context<CategorySelectionContext>();
 				menu.DoOpenFilterMenu();
-				var filterMenu = Context<FilterMenuContext>();
+				var filterMenu = DressingTests.Context<FilterMenuContext>();
 				Assert.True(filterMenu.IsVisible);
 				Assert.Equal(new[] { "Preis", "Farbe", "Material" }, filterMenu.Filters.Select(filter => filter.Name));
 

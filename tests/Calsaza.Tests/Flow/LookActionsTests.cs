@@ -13,10 +13,6 @@ using Xunit;
 
 namespace Belterex.Catalog.Tests.Flow {
 	public class LookActionsTests {
-		private static T Context<T>() where T : class {
-			return Object.FindObjectsOfType(typeof(MonoBehaviour)).Select(view => view.GetType().GetProperty("Context")?.GetValue(view)).OfType<T>().First();
-		}
-
 		private static LookContext EditingLook(ProgramRun run) {
 			return run.Root.Context.injectionBinder.GetInstance<ClothingSelectionService>().Look;
 		}
@@ -35,12 +31,12 @@ namespace Belterex.Catalog.Tests.Flow {
 		public void OutfitMenuClosesTheCatalogClearsTheLookAndShowsBookmarks() {
 			using (var run = new ProgramRun()) {
 				DesignerTests.OpenDesigner(run);
-				var navigation = Context<NavigationBarContext>();
-				var menu = Context<OutfitMenuContext>();
+				var navigation = DressingTests.Context<NavigationBarContext>();
+				var menu = DressingTests.Context<OutfitMenuContext>();
 				navigation.DoToggleCategorySelection();
 				navigation.DoToggleOutfitMenu();
 				Assert.True(menu.IsVisible);
-				Assert.False(Context<CatalogMenuContext>().IsVisible);
+				Assert.False(DressingTests.Context<CatalogMenuContext>().IsVisible);
 				menu.DoCancel();
 				Assert.False(menu.IsVisible);
 
@@ -65,13 +61,13 @@ namespace Belterex.Catalog.Tests.Flow {
 			using (var run = new ProgramRun()) {
 				DesignerTests.OpenDesigner(run);
 				DressingTests.Dress(run, "shirt-white", "jacket-denim");
-				var actions = Context<LookActionsContext>();
+				var actions = DressingTests.Context<LookActionsContext>();
 				actions.DoSaveLook();
 				looksFile = File.ReadAllText(Path.Combine(run.PersistentDataPath, "looks.dat"));
 				Assert.Single(actions.Looks);
 
-				Context<NavigationBarContext>().DoToggleOutfitMenu();
-				Context<OutfitMenuContext>().DoClearLook();
+				DressingTests.Context<NavigationBarContext>().DoToggleOutfitMenu();
+				DressingTests.Context<OutfitMenuContext>().DoClearLook();
 				Assert.Empty(EditingLook(run).Layers);
 				LookContext look = LoadSavedLook(run, actions);
 
@@ -84,7 +80,7 @@ namespace Belterex.Catalog.Tests.Flow {
 			using (var run = new ProgramRun()) {
 				File.WriteAllText(Path.Combine(run.PersistentDataPath, "looks.dat"), looksFile);
 				DesignerTests.OpenDesigner(run);
-				LoadSavedLook(run, Context<LookActionsContext>());
+				LoadSavedLook(run, DressingTests.Context<LookActionsContext>());
 				Assert.Empty(run.Errors);
 			}
 		}
@@ -92,17 +88,17 @@ namespace Belterex.Catalog.Tests.Flow {
 		public void PreviewShowsTheCategorysGarmentWhileTheLookIsEmpty() {
 			using (var run = new ProgramRun()) {
 				DesignerTests.OpenDesigner(run);
-				var preview = Context<ClothingPreviewContext>();
+				var preview = DressingTests.Context<ClothingPreviewContext>();
 				Assert.Null(preview.ClothingLayer);
-				Context<NavigationBarContext>().DoToggleCategorySelection();
-				var categories = Context<CategorySelectionContext>();
+				DressingTests.Context<NavigationBarContext>().DoToggleCategorySelection();
+				var categories = DressingTests.Context<CategorySelectionContext>();
 				categories.CategoryButtons.Single(button => button.Category.Identifier == "dresses").DoSelect();
 				Assert.Equal("dress-yellow", preview.ClothingLayer.Clothing.Identifier);
 
 				DressingTests.Dress(run, "dress-yellow");
 				Assert.Null(preview.ClothingLayer);
-				Context<NavigationBarContext>().DoToggleOutfitMenu();
-				Context<OutfitMenuContext>().DoClearLook();
+				DressingTests.Context<NavigationBarContext>().DoToggleOutfitMenu();
+				DressingTests.Context<OutfitMenuContext>().DoClearLook();
 				Assert.Equal("dress-yellow", preview.ClothingLayer.Clothing.Identifier);
 			}
 		}
