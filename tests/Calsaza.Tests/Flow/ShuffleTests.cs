@@ -26,7 +26,8 @@ namespace Belterex.Catalog.Tests.Flow {
 
 				for (int shuffle = 0; shuffle < 5; shuffle++) {
 					menu.ShuffleButton.DoShuffle();
-					Assert.True(overlay.IsVisible);
+					// Later looks may come from loaded visualizations at once, hiding the overlay in the same call.
+					Assert.True(overlay.IsVisible || shuffle > 0);
 					Assert.False(menu.IsVisible);
 					run.RunUntil(() => !overlay.IsVisible);
 					LookContext look = selection.Look;

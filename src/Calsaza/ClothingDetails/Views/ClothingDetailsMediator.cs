@@ -9,7 +9,9 @@ namespace Belterex.Catalog.Calsaza.ClothingDetails.Views
 	using Slash.Unity.DataBind.StrangeIoC;
 
 	using Belterex.Catalog.Calsaza.ClothingColorSelection.Views;
+	using Belterex.Catalog.Core.Bookmarks.Services;
 	using Belterex.Catalog.Core.Bookmarks.Signals;
+	using Belterex.Catalog.Core.Bookmarks.Utils;
 	using Belterex.Catalog.Core.Carts.Signals;
 	using Belterex.Catalog.Core.ClothingDetails.Models;
 	using Belterex.Catalog.Core.ClothingDetails.Signals;
@@ -29,6 +31,9 @@ namespace Belterex.Catalog.Calsaza.ClothingDetails.Views
 
 		[Inject]
 		public AddClothingToCartSignal AddClothingToCartSignal { get; set; }
+
+		[Inject]
+		public BookmarksService BookmarksService { get; set; }
 
 		[Inject]
 		public ChangeClothingVariantSignal ChangeClothingVariantSignal { get; set; }
@@ -309,6 +314,8 @@ namespace Belterex.Catalog.Calsaza.ClothingDetails.Views
 			this.StartCoroutine(this.UnloadClothingGalleryImages(this.Context.Clothing));
 
 			this.Context.Clothing = clothing;
+			this.Context.BookmarkToggleButton.BookmarkId =
+				this.BookmarksService.Bookmarks.FindBookmark(this.Context.BookmarkToggleButton.Look);
 			this.Context.Variants.Clear();
 			// Variants are rebuilt from scratch; each added variant is wired to SelectVariant by
 			// the context's collection observer.
