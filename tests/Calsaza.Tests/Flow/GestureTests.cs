@@ -9,6 +9,7 @@ using Slash.Unity.GestureInput.Gestures.Pinch;
 using Slash.Unity.GestureInput.Gestures.Utils;
 using Slash.Unity.GestureInput.Handlers;
 using Slash.Unity.GestureInput.Sources;
+using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -80,8 +81,11 @@ namespace Belterex.Catalog.Tests.Flow {
 					Object.FindObjectOfType<ShoppingCartButtonView>().Context.DoOpenShoppingCart();
 					run.RunFrames(2);
 					ScreenKeyboardContext keyboard = Object.FindObjectOfType<ShoppingCartView>().Context.ScreenKeyboard;
-					var name = Object.FindObjectOfType<ScreenKeyboardView>().InputFields.Single(field => field.name == "Name");
-					Object.FindObjectOfType<EventSystem>().SetScreenRect(name.gameObject, new Rect(0, 0, 400, 50));
+					// The cart's scene lists its order form's fields on the keyboard view and binds the view to the cart's keyboard.
+					var view = Object.FindObjectOfType<ScreenKeyboardView>();
+					var name = Place<TMP_InputField>("Name", new Rect(0, 0, 400, 50));
+					view.InputFields = new[] { name, Place<TMP_InputField>("Mail", new Rect(0, 60, 400, 50)) };
+					view.Context = keyboard;
 
 					GestureRecognizerTests.Touch(new Vector2(100, 25), new Vector2(100, 25));
 					Assert.True(keyboard.IsVisible);
