@@ -1,7 +1,7 @@
 // Stand-in for the remote catalog server (not available here): serves the sample catalog on
 // 127.0.0.1. "<Url>/<platform>/database.cfg" answers {"Version": n}; "<Url>/<platform>/AssetBundles/<name>"
 // answers the folder "<catalog>/<name>/" zipped on request, one entry per file, sub-folders kept (an asset bundle
-// of the engine stand-in). Any platform folder gets the same catalog.
+// of the engine stand-in). Any platform folder gets the same catalog. Each request is logged to the console.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -43,6 +43,7 @@ namespace Belterex.Catalog.Server {
 				using (HttpListenerResponse response = context.Response) {
 					byte[] body = this.Answer(context.Request.Url.AbsolutePath);
 					response.StatusCode = body == null ? 404 : 200;
+					Console.WriteLine("Catalog: {0} {1}", context.Request.Url.AbsolutePath, response.StatusCode);
 					if (body != null) {
 						response.OutputStream.Write(body, 0, body.Length);
 					}
