@@ -7,47 +7,28 @@ using System.IO;
 using System.IO.Compression;
 using System.Net;
 using System.Text;
-using System.Threading.Tasks;
 
 namespace Belterex.Catalog.Server {
-	public sealed class CatalogServer : IDisposable {
+	public sealed class CatalogServer : LoopbackServer {
 		private readonly string catalogPath;
-
-		private readonly HttpListener listener = new HttpListener();
 
 		public CatalogServer(string catalogPath, int port, uint version = 1) {
 			this.catalogPath = catalogPath;
 			this.Version = version;
 			this.Url = string.Format("http://127.0.0.1:{0}", port);
-			this.listener.Prefixes.Add(this.Url + "/");
-			this.listener.Start();
-			Task.Run(this.Serve);
+			this.Start(port);
 		}
 
 		public string Url { get; private set; }
 
 		public uint Version { get; set; }
 
-		public void Dispose() {
-			this.listener.Close();
-		}
-
-		private async Task Serve() {
-			while (this.listener.IsListening) {
-				HttpListenerContext context;
-				try {
-					context = await this.listener.GetContextAsync();
-				} catch (Exception) {
-					return;
-				}
-				using (HttpListenerResponse response = context.Response) {
-					byte[] body = this.Answer(context.Request.Url.AbsolutePath);
-					response.StatusCode = body == null ? 404 : 200;
-					Console.WriteLine("Catalog: {0} {1}", context.Request.Url.AbsolutePath, response.StatusCode);
-					if (body != null) {
-						response.OutputStream.Write(body, 0, body.Length);
-					}
-				}
+		protected override void Answer(HttpListenerRequest request, HttpListenerResponse response) {
+			byte[] body = this.Answer(request.Url.AbsolutePath);
+			response.StatusCode = body == null ? 404 : 200;
+			Console.WriteLine("Catalog: {0} {1}", request.Url.AbsolutePath, response.StatusCode);
+			if (body != null) {
+				response.OutputStream.Write(body, 0, body.Length);
 			}
 		}
 

@@ -6,16 +6,13 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Threading;
-using System.Threading.Tasks;
 using System.Web;
 
 namespace Belterex.Catalog.Server {
-	public sealed class MailServer : IDisposable {
+	public sealed class MailServer : LoopbackServer {
 		private readonly string outboxPath;
 
 		private readonly string token;
-
-		private readonly HttpListener listener = new HttpListener();
 
 		private int count;
 
@@ -23,41 +20,25 @@ namespace Belterex.Catalog.Server {
 			this.outboxPath = Directory.CreateDirectory(outboxPath).FullName;
 			this.token = token;
 			this.Url = string.Format("http://127.0.0.1:{0}/mailer.php", port);
-			this.listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
-			this.listener.Start();
-			Task.Run(this.Serve);
+			this.Start(port);
 		}
 
 		/// <summary>The address to post the form to.</summary>
 		public string Url { get; private set; }
 
-		public void Dispose() {
-			this.listener.Close();
-		}
-
-		private async Task Serve() {
-			while (this.listener.IsListening) {
-				HttpListenerContext context;
-				try {
-					context = await this.listener.GetContextAsync();
-				} catch (Exception) {
-					return;
-				}
-				using (HttpListenerResponse response = context.Response) {
-					NameValueCollection form;
-					using (var reader = new StreamReader(context.Request.InputStream)) {
-						form = HttpUtility.ParseQueryString(reader.ReadToEnd());
-					}
-					if (form["token"] != this.token) {
-						response.StatusCode = 403;
-						continue;
-					}
-					string file = Path.Combine(this.outboxPath,
-							string.Format("{0:yyyyMMdd-HHmmss}-{1}.txt", DateTime.Now, Interlocked.Increment(ref this.count)));
-					File.WriteAllText(file, string.Format("To: {0}\nSubject: {1}\n\n{2}", form["recipient"], form["subject"], form["message"]));
-					response.StatusCode = 200;
-				}
+		protected override void Answer(HttpListenerRequest request, HttpListenerResponse response) {
+			NameValueCollection form;
+			using (var reader = new StreamReader(request.InputStream)) {
+				form = HttpUtility.ParseQueryString(reader.ReadToEnd());
 			}
+			if (form["token"] != this.token) {
+				response.StatusCode = 403;
+				return;
+			}
+			string file = Path.Combine(this.outboxPath,
+					string.Format("{0:yyyyMMdd-HHmmss}-{1}.txt", DateTime.Now, Interlocked.Increment(ref this.count)));
+			File.WriteAllText(file, string.Format("To: {0}\nSubject: {1}\n\n{2}", form["recipient"], form["subject"], form["message"]));
+			response.StatusCode = 200;
 		}
 	}
 }
