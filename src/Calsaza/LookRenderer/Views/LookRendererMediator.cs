@@ -53,8 +53,9 @@ namespace Belterex.Catalog.Calsaza.LookRenderer.Views
 		/// </summary>
 		private void OnRenderLook(RenderLookParams data)
 		{
-			// Throws if data is null.
-			var pendingLayers = data.Look.Layers.Count;
+			// Throws if data is null. One more than the layers for the call after the loop, so a look
+			// whose layers load at once (or that has none) is drawn once.
+			var pendingLayers = data.Look.Layers.Count + 1;
 			void OnLayerLoaded()
 			{
 				if (--pendingLayers > 0)
@@ -73,7 +74,6 @@ namespace Belterex.Catalog.Calsaza.LookRenderer.Views
 				this.View.RenderLook(data.Look, data.TargetTexture);
 			}
 
-			pendingLayers++;
 			foreach (var layer in data.Look.Layers)
 			{
 				this.LoadLookLayerSignal.Dispatch(new LoadLookLayerParams
