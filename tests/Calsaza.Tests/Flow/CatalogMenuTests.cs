@@ -53,6 +53,7 @@ namespace Belterex.Catalog.Tests.Flow {
 				Assert.Equal(new[] { "bottoms/trousers", "bottoms/skirts" }, Shown(categories.SubCategoryButtons));
 				Assert.Equal(new[] { "jeans-blue", "trousers-black" }, Listed());
 				Assert.All(Products().Buttons, button => Assert.NotNull(button.Thumbnail.Texture));
+				Assert.Equal("bottoms/trousers", run.Root.Context.injectionBinder.GetInstance<ClothingSelectionService>().SelectedCategory.Identifier);
 				Assert.Empty(run.Errors);
 
 				DressingTests.Context<OutfitMenuContext>().DoShowBookmarks();

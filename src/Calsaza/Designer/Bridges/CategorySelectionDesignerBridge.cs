@@ -9,6 +9,7 @@ using Belterex.Catalog.Calsaza.LookPriceTags.Signals;
 using Belterex.Catalog.Calsaza.ProductSelection.Signals;
 using Belterex.Catalog.Calsaza.Sharing.Signals;
 using Belterex.Catalog.Calsaza.ClothingSelection.Bridges;
+using Belterex.Catalog.Core.Looks.Signals;
 
 namespace Belterex.Catalog.Calsaza.Designer.Bridges
 {
@@ -20,6 +21,9 @@ namespace Belterex.Catalog.Calsaza.Designer.Bridges
 	{
 		[Inject]
 		public CategorySelectedSignal CategorySelectedSignal { get; set; }
+
+		[Inject]
+		public ChangeSelectedCategorySignal ChangeSelectedCategorySignal { get; set; }
 
 		[Inject]
 		public CategorySelectionCanceledSignal CategorySelectionCanceledSignal { get; set; }
@@ -68,6 +72,8 @@ namespace Belterex.Catalog.Calsaza.Designer.Bridges
 		private void OnCategorySelected(ClothingCategoryContext selectedCategory)
 		{
 			Debug.Log("Category selected: " + (selectedCategory == null ? "none" : selectedCategory.Name));
+			// The look editor browses the category picked in the catalog menu.
+			this.ChangeSelectedCategorySignal.Dispatch(selectedCategory);
 
 			// A null selection is only logged; no clothing list is opened.
 			if (selectedCategory != null)
