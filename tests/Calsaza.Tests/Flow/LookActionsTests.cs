@@ -65,6 +65,9 @@ namespace Belterex.Catalog.Tests.Flow {
 				actions.DoSaveLook();
 				looksFile = File.ReadAllText(Path.Combine(run.PersistentDataPath, "looks.dat"));
 				Assert.Single(actions.Looks);
+				DressingTests.Dress(run, "sweater-grey");
+				Assert.Equal(2, actions.Looks.Single().Clothings.Count);
+				Assert.Equal(3, EditingLook(run).Clothings.Count);
 
 				DressingTests.Context<NavigationBarContext>().DoToggleOutfitMenu();
 				DressingTests.Context<OutfitMenuContext>().DoClearLook();

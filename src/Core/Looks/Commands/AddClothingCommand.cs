@@ -3,6 +3,7 @@ using Belterex.Catalog.Core.Clothings.Contexts;
 using Belterex.Catalog.Core.Looks.Contexts;
 using Belterex.Catalog.Core.Looks.Services;
 using Belterex.Catalog.Core.Looks.Signals;
+using Belterex.Catalog.Core.Tuck.Models;
 using strange.extensions.command.impl;
 using UnityEngine;
 
@@ -27,6 +28,9 @@ namespace Belterex.Catalog.Core.Looks.Commands {
 		[Inject]
 		public RemoveClothingSignal RemoveClothingSignal { get; set; }
 
+		[Inject]
+		public TuckModel TuckModel { get; set; }
+
 		public override void Execute() {
 			var look = this.ClothingSelectionService.Look;
 			if (look == null) {
@@ -37,6 +41,11 @@ namespace Belterex.Catalog.Core.Looks.Commands {
 			} else {
 				// Adding a garment already present does nothing and raises no signal.
 				if (look.Clothings.Contains(this.Clothing)) return;
+				// A saved look is never changed in place; an unsaved copy becomes the editing look first.
+				if (look.IsSaved) {
+					this.ClothingSelectionService.Look = look = new LookContext(look.Clothings, this.TuckModel.IsTuckEnabled);
+					this.EditingLookChangedSignal.Dispatch(look);
+				}
 
 				var clothingToRemove =
 						look.Clothings.FirstOrDefault(clothing => clothing.Category.Layer == this.Clothing.Category.Layer);

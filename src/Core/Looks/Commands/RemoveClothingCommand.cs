@@ -6,6 +6,7 @@ namespace Belterex.Catalog.Core.Looks.Commands
     using strange.extensions.command.impl;
     using Belterex.Catalog.Core.Looks.Signals;
     using Belterex.Catalog.Core.Clothings.Signals;
+    using Belterex.Catalog.Core.Tuck.Models;
 
     /// <summary>
     /// Removes a clothing from the editing look, unloads its visualization and announces the
@@ -23,6 +24,12 @@ namespace Belterex.Catalog.Core.Looks.Commands
         public ClothingSelectionService ClothingSelectionService { get; set; }
 
         [Inject]
+        public EditingLookChangedSignal EditingLookChangedSignal { get; set; }
+
+        [Inject]
+        public TuckModel TuckModel { get; set; }
+
+        [Inject]
         public UnloadClothingVisualizationSignal UnloadClothingVisualizationSignal { get; set; }
 
         [Inject]
@@ -30,6 +37,14 @@ namespace Belterex.Catalog.Core.Looks.Commands
 
         public override void Execute()
         {
+            // A saved look is never changed in place; an unsaved copy becomes the editing look first.
+            var look = ClothingSelectionService.Look;
+            if (look.IsSaved && look.Clothings.Contains(Clothing))
+            {
+                ClothingSelectionService.Look = new LookContext(look.Clothings, TuckModel.IsTuckEnabled);
+                EditingLookChangedSignal.Dispatch(ClothingSelectionService.Look);
+            }
+
             if (!ClothingSelectionService.Look.Clothings.Remove(Clothing))
             {
                 Debug.LogWarning("Clothing " + Clothing + " not in look, can't remove");
