@@ -1,8 +1,10 @@
 using System.IO;
 using System.Linq;
 using Belterex.Catalog.Calsaza.CategorySelection.Views;
+using Belterex.Catalog.Calsaza.ClothingDetails.Views;
 using Belterex.Catalog.Calsaza.ClothingPreview.Views;
 using Belterex.Catalog.Calsaza.NavigationBar.Views;
+using Belterex.Catalog.Calsaza.LayerStack.Views;
 using Belterex.Catalog.Calsaza.OutfitMenu.Views;
 using Belterex.Catalog.Calsaza.ProductSelection.Views;
 using Belterex.Catalog.Core.LookEditor.Views;
@@ -79,6 +81,12 @@ namespace Belterex.Catalog.Tests.Flow {
 				actions.DoShareLook();
 				byte[] shared = File.ReadAllBytes(NativeShare.History.Last().Files.Single());
 				Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, shared.Take(4));
+
+				DressingTests.Context<LayerStackContext>().LayerButtons[1].DoSelect();
+				DressingTests.Context<ClothingDetailsContext>().Variants.Single(variant => variant.Clothing.Identifier == "shirt-blue").DoSelect();
+				run.RunUntil(() => !EditingLook(run).IsLoading);
+				Assert.Equal(new[] { "jacket-denim", "shirt-blue" }, EditingLook(run).Layers.Select(layer => layer.Clothing.Identifier));
+				Assert.Equal(new[] { "jacket-denim", "shirt-white" }, actions.Looks.Single().Clothings.Select(clothing => clothing.Identifier).OrderBy(id => id));
 			}
 			using (var run = new ProgramRun()) {
 				File.WriteAllText(Path.Combine(run.PersistentDataPath, "looks.dat"), looksFile);

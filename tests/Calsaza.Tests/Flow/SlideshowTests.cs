@@ -2,6 +2,7 @@ using System.Linq;
 using Belterex.Catalog.Calsaza.Application.Configs;
 using Belterex.Catalog.Calsaza.CategorySelection.Views;
 using Belterex.Catalog.Calsaza.Designer.Views;
+using Belterex.Catalog.Calsaza.LookEditor.Views;
 using Belterex.Catalog.Calsaza.LookRenderer.Signals;
 using Belterex.Catalog.Calsaza.LookRenderer.Views;
 using Belterex.Catalog.Calsaza.NavigationBar.Views;
@@ -11,6 +12,7 @@ using Belterex.Catalog.Calsaza.TapToStart.Views;
 using Belterex.Catalog.Core.Clothings.Contexts;
 using Belterex.Catalog.Core.Clothings.Services;
 using Belterex.Catalog.Core.Looks;
+using Belterex.Catalog.Core.Looks.Services;
 using UnityEngine;
 using Xunit;
 
@@ -71,6 +73,8 @@ namespace Belterex.Catalog.Tests.Flow {
 				Assert.Null(Object.FindObjectOfType<SlideshowView>());
 				var products = Object.FindObjectOfType<ProductSelectionView>().Context;
 				Assert.Equal(new[] { "dress-yellow" }, products.Buttons.Select(button => ((ClothingContext)button.Product).Identifier));
+				Assert.Equal("dresses", run.Root.Context.injectionBinder.GetInstance<ClothingSelectionService>().SelectedCategory.Identifier);
+				Object.FindObjectOfType<LookEditorView>().Context.DoClearClothing();
 				Assert.Empty(run.Errors);
 			}
 		}

@@ -2,6 +2,7 @@ using Slash.Unity.StrangeIoC.Modules.Signals;
 using Slash.Unity.StrangeIoC.Configs;
 using Belterex.Catalog.Calsaza.ClothingSelection.Signals;
 using Belterex.Catalog.Calsaza.ClothingSelection.Configs;
+using Belterex.Catalog.Core.Looks.Signals;
 
 namespace Belterex.Catalog.Calsaza.ClothingSelection.Bridges
 {
@@ -10,6 +11,9 @@ namespace Belterex.Catalog.Calsaza.ClothingSelection.Bridges
 	/// </summary>
 	public class ClothingSelectionSetupBridge : StrangeBridge
 	{
+		[Inject]
+		public ChangeSelectedCategorySignal ChangeSelectedCategorySignal { get; set; }
+
 		[Inject]
 		public ModuleLaunchedSignal ModuleLaunchedSignal { get; set; }
 
@@ -30,6 +34,8 @@ namespace Belterex.Catalog.Calsaza.ClothingSelection.Bridges
 			// With no initial category nothing opens until the user picks one.
 			if (this.Settings.InitialClothingCategory != null)
 			{
+				// The look editor browses the start category too.
+				this.ChangeSelectedCategorySignal.Dispatch(this.Settings.InitialClothingCategory);
 				this.OpenClothingSelectionForCategorySignal.Dispatch(this.Settings.InitialClothingCategory);
 			}
 		}

@@ -5,6 +5,7 @@ using Belterex.Catalog.Core.Looks.Services;
 using Belterex.Catalog.Core.Looks.Contexts;
 using Belterex.Catalog.Core.Looks.Signals;
 using Belterex.Catalog.Core.ClothingVariants.Signals;
+using Belterex.Catalog.Core.Tuck.Models;
 using strange.extensions.command.impl;
 using UnityEngine;
 
@@ -26,7 +27,13 @@ namespace Belterex.Catalog.Core.ClothingVariants.Commands
         public ClothingVariantChangedSignal ClothingVariantChangedSignal { get; set; }
 
         [Inject]
+        public EditingLookChangedSignal EditingLookChangedSignal { get; set; }
+
+        [Inject]
         public LookLayerReplacedSignal LookLayerReplacedSignal { get; set; }
+
+        [Inject]
+        public TuckModel TuckModel { get; set; }
 
         public override void Execute()
         {
@@ -53,6 +60,12 @@ namespace Belterex.Catalog.Core.ClothingVariants.Commands
                 return;
             }
 
+            // A saved look is never changed in place; an unsaved copy becomes the editing look first.
+            if (look.IsSaved)
+            {
+                this.ClothingSelectionService.Look = look = new LookContext(look.Clothings, this.TuckModel.IsTuckEnabled);
+                this.EditingLookChangedSignal.Dispatch(look);
+            }
 
             // Replace clothing in list:
             int clothingIndex = look.Clothings.IndexOf(currentClothingVariant);
