@@ -41,8 +41,8 @@ namespace Belterex.Catalog.Core.Looks.Commands
             var look = ClothingSelectionService.Look;
             if (look.IsSaved && look.Clothings.Contains(Clothing))
             {
-                ClothingSelectionService.Look = new LookContext(look.Clothings, TuckModel.IsTuckEnabled);
-                EditingLookChangedSignal.Dispatch(ClothingSelectionService.Look);
+                ClothingSelectionService.Look = look = new LookContext(look.Clothings, TuckModel.IsTuckEnabled);
+                EditingLookChangedSignal.Dispatch(look);
             }
 
             if (!ClothingSelectionService.Look.Clothings.Remove(Clothing))
