@@ -69,6 +69,7 @@ namespace Belterex.Catalog.Tests.Flow {
 				Assert.Equal(new[] { "shirt-white" }, service.Bookmarks.GetBookmarks().Single().Clothings);
 				DressingTests.Dress(run, "shirt-white");
 				Assert.True(DressingTests.Context<BookmarkToggleButtonContext>().IsLookBookmarked);
+				Assert.True(new GameObject("Bookmark").AddComponent<BookmarkToggleButtonView>().Context.IsLookBookmarked);
 				DressingTests.Context<LayerStackContext>().LayerButtons[0].DoSelect();
 				Assert.True(DressingTests.Context<ClothingDetailsContext>().BookmarkToggleButton.IsLookBookmarked);
 				Assert.Empty(run.Errors);

@@ -4,8 +4,10 @@ using Belterex.Catalog.Calsaza.Filters.Views;
 using Belterex.Catalog.Calsaza.Filters.Views.Settings;
 using Belterex.Catalog.Calsaza.NavigationBar.Views;
 using Belterex.Catalog.Calsaza.OutfitMenu.Views;
+using Belterex.Catalog.Calsaza.ProductSelection.Signals;
 using Belterex.Catalog.Calsaza.ProductSelection.Views;
 using Belterex.Catalog.Core.Clothings.Contexts;
+using Belterex.Catalog.Core.Clothings.Services;
 using Belterex.Catalog.Core.Looks.Services;
 using Slash.Unity.DataBind.Core.Presentation;
 using UnityEngine;
@@ -138,6 +140,14 @@ namespace Belterex.Catalog.Tests.Flow {
 				Assert.Equal(new[] { "jeans-blue@2" }, look.Layers.Select(layer => layer.Clothing.Identifier + "@" + layer.Index));
 				Products().DoSelectPrevClothing();
 				Assert.Equal(new[] { "trousers-black@2" }, look.Layers.Select(layer => layer.Clothing.Identifier + "@" + layer.Index));
+
+				var injector = run.Root.Context.injectionBinder;
+				var skirt = new ClothingSelectionButtonContext(injector.GetInstance<ClothingContextService>().GetContext("skirt-green"));
+				injector.GetInstance<AddProductSelectionButtonSignal>().Dispatch(new AddProductSelectionButtonParams { Product = skirt });
+				Assert.Same(skirt, Products().Buttons.Last());
+				injector.GetInstance<CloseProductSelectionSignal>().Dispatch();
+				injector.GetInstance<AddProductSelectionButtonSignal>().Dispatch(new AddProductSelectionButtonParams { Product = skirt });
+				injector.GetInstance<RemoveProductSelectionButtonSignal>().Dispatch(button => button == skirt);
 			}
 		}
 	}

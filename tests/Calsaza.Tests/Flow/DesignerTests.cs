@@ -1,4 +1,5 @@
 using System.Linq;
+using Belterex.Catalog.Calsaza.Application.Configs;
 using Belterex.Catalog.Calsaza.CategorySelection.Views;
 using Belterex.Catalog.Calsaza.ClothingSelection.Signals;
 using Belterex.Catalog.Calsaza.Designer.Views;
@@ -7,6 +8,7 @@ using Belterex.Catalog.Calsaza.NavigationBar.Views;
 using Belterex.Catalog.Calsaza.TapToStart.Views;
 using Belterex.Catalog.Core.Clothings.Services;
 using Belterex.Catalog.Core.Looks.Services;
+using Slash.Unity.StrangeIoC.Modules.Signals;
 using UnityEngine;
 using Xunit;
 
@@ -35,6 +37,8 @@ namespace Belterex.Catalog.Tests.Flow {
 				run.StartCatalogServer();
 				TapToStartView tap = WaitForView<TapToStartView>(run);
 				IntroView intro = WaitForView<IntroView>(run);
+				int applicationReloads = 0;
+				run.Root.Context.injectionBinder.GetInstance<LoadModuleByTypeSignal>().AddListener(type => applicationReloads += type == typeof(ApplicationModule) ? 1 : 0);
 				Assert.True(intro.VideoPlayer.isPrepared);
 				Assert.False(intro.VideoPlayer.isPlaying);
 
@@ -44,6 +48,7 @@ namespace Belterex.Catalog.Tests.Flow {
 				run.RunFrames(5);
 
 				Assert.Empty(run.Errors);
+				Assert.Equal(0, applicationReloads);
 				Assert.Single(run.Log, line => line == "Module loaded: DesignerModule");
 				Assert.True(intro.VideoPlayer.isPlaying);
 				Assert.Null(Object.FindObjectOfType<TapToStartView>());

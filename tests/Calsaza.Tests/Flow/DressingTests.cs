@@ -45,6 +45,11 @@ namespace Belterex.Catalog.Tests.Flow {
 			view.Context = button;
 			view.ColorSelection = new GameObject("ColorSelection").AddComponent<ClothingColorSelectionView>();
 			view.ColorSelection.Context = button.ClothingColorSelection;
+			view.ColorSelection.Dragger = view.ColorSelection.gameObject.AddComponent<TransformHorizontalDragger>();
+			view.ColorSelection.Dragger.DragRoot = new GameObject("ColorBar").transform;
+			view.ColorSelection.Dragger.DragRoot.localPosition = new Vector3(-100, 0, 0);
+			view.ColorSelection.Dragger.MinPosition = -100;
+			view.ColorSelection.Dragger.MaxPosition = 100;
 			view.Removal = new GameObject("Removal").AddComponent<ClothingRemovalView>();
 			view.Removal.Context = button.ClothingRemoval;
 			view.Removal.Dragger = view.Removal.gameObject.AddComponent<TransformHorizontalDragger>();
@@ -98,6 +103,7 @@ namespace Belterex.Catalog.Tests.Flow {
 				Assert.Equal(Layers(look), stack.LayerButtons.Select(button => button.Clothing.Identifier));
 				run.RunUntil(() => stack.LayerButtons.All(button => button.Thumbnail != null));
 				var shirtButton = stack.LayerButtons[1];
+				Assert.Equal("shirt-white", shirtButton.ClothingColorSelection.Clothing?.Identifier);
 
 				shirtButton.DoFocusGained();
 				Assert.Equal("shirt-white", Context<LookEditorContext>().HighlightClothing.Identifier);
@@ -130,7 +136,16 @@ namespace Belterex.Catalog.Tests.Flow {
 			using (var run = new ProgramRun()) {
 				DesignerTests.OpenDesigner(run);
 				LookContext look = Dress(run, "shirt-white", "jacket-denim");
-				Context<LayerStackContext>().LayerButtons[1].DoSelect();
+				var stack = Context<LayerStackContext>();
+				stack.LayerButtons[1].DoSelect();
+				var shirtGallery = Context<ClothingDetailsContext>().Clothing.Gallery.Images;
+				stack.LayerButtons[0].DoSelect();
+				var jacketGallery = Context<ClothingDetailsContext>().Clothing.Gallery.Images;
+				run.RunUntil(() => jacketGallery.All(image => image.Texture != null));
+				run.RunFrames(30);
+				Assert.All(shirtGallery, image => Assert.Null(image.Texture));
+
+				stack.LayerButtons[1].DoSelect();
 				var details = Context<ClothingDetailsContext>();
 				var gallery = details.Clothing.Gallery.Images;
 				run.RunUntil(() => gallery.All(image => image.Texture != null));
@@ -168,12 +183,28 @@ namespace Belterex.Catalog.Tests.Flow {
 			using (var run = new ProgramRun()) {
 				DesignerTests.OpenDesigner(run);
 				LookContext look = Dress(run, "shirt-white", "jacket-denim");
-				var bar = LayerButtonItem(Context<LayerStackContext>().LayerButtons[1]).Removal.Dragger;
+				var button = Context<LayerStackContext>().LayerButtons[1];
+				var item = LayerButtonItem(button);
+				var bar = item.Removal.Dragger;
+				int removals = 0;
+				button.ClothingRemoval.Remove += () => ++removals;
+
+				item.ColorSelection.Dragger.OnBeginDrag(new BeginDragEventData());
+				item.ColorSelection.Dragger.OnDrag(new DragEventData { WorldDelta = new Vector3(30, 0, 0) });
+				Assert.False(bar.enabled);
+				item.ColorSelection.Dragger.OnEndDrag(new EndDragEventData());
+				Assert.True(bar.enabled);
 
 				bar.OnBeginDrag(new BeginDragEventData());
 				bar.OnDrag(new DragEventData { WorldDelta = new Vector3(-30, 0, 0) });
 				bar.OnEndDrag(new EndDragEventData());
 				Assert.Equal(-30, bar.Position);
+				run.RunFrames(3);
+				bar.OnBeginDrag(new BeginDragEventData());
+				float held = bar.Position;
+				run.RunFrames(30);
+				Assert.Equal(held, bar.Position);
+				bar.OnEndDrag(new EndDragEventData());
 				run.RunUntil(() => bar.Position == 0);
 				Assert.Equal(2, look.Layers.Count);
 
@@ -181,6 +212,8 @@ namespace Belterex.Catalog.Tests.Flow {
 				bar.OnDrag(new DragEventData { WorldDelta = new Vector3(-80, 0, 0) });
 				bar.OnEndDrag(new EndDragEventData());
 				Assert.Equal(new[] { "jacket-denim" }, Layers(look));
+				run.RunUntil(() => bar.Position == -100);
+				Assert.Equal(1, removals);
 				var front = look.Layers[0].Parts[0];
 				Assert.Null(look.Layers[0].Stretch);
 				Assert.Same(front.InitialContour, front.StretchContour);

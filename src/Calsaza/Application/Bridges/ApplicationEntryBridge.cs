@@ -37,11 +37,11 @@ namespace Belterex.Catalog.Calsaza.Application.Bridges
 
         protected override void Init()
         {
-            this.ModuleLaunchedSignal.AddListener(this.OnModuleLaunched);
+            this.ModuleLaunchedSignal.AddOnce(this.OnModuleLaunched);
         }
 
         /// <summary>
-        /// Runs on every launch report, so each one loads the module and adds the bridge again.
+        /// Runs on the first launch report only, so the module is loaded and the bridge added once.
         /// </summary>
         private void OnModuleLaunched()
         {

@@ -54,8 +54,9 @@ namespace Belterex.Catalog.Calsaza.Bookmarks.Views
             context.IsVisible = true;
 
             context.Look = this.ClothingSelectionService.Look;
-            // Starts as not bookmarked; updated when the editing look or its clothing changes.
-            context.BookmarkId = 0;
+            // Starts with the bookmark of the current look; updated when the editing look or its
+            // clothing changes.
+            context.BookmarkId = this.BookmarksService.Bookmarks.FindBookmark(context.Look);
             // Every listener added here is removed in UnregisterContext; keep the two lists in
             // step.
             context.ToggleBookmark += this.OnToggleBookmark;

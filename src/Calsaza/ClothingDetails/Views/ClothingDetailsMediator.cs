@@ -27,6 +27,12 @@ namespace Belterex.Catalog.Calsaza.ClothingDetails.Views
 	/// </summary>
 	public class ClothingDetailsMediator : DataContextMediator<ClothingDetailsView, ClothingDetailsContext>
 	{
+		#region Fields
+
+		private Coroutine loadGalleryImagesCoroutine;
+
+		#endregion
+
 		#region Public Properties
 
 		[Inject]
@@ -309,8 +315,13 @@ namespace Belterex.Catalog.Calsaza.ClothingDetails.Views
 				// Already set.
 				return;
 			}
-			// Unload must start before Context.Clothing is replaced, since it reads the current
-			// value.
+			// The previous clothing's gallery loading is stopped, so it does not refill what is
+			// unloaded. Unload must start before Context.Clothing is replaced, since it reads the
+			// current value.
+			if (this.loadGalleryImagesCoroutine != null)
+			{
+				this.StopCoroutine(this.loadGalleryImagesCoroutine);
+			}
 			this.StartCoroutine(this.UnloadClothingGalleryImages(this.Context.Clothing));
 
 			this.Context.Clothing = clothing;
@@ -338,7 +349,7 @@ namespace Belterex.Catalog.Calsaza.ClothingDetails.Views
 			}
 
 			// Load gallery images.
-			this.StartCoroutine(this.LoadClothingGalleryImages(clothing));
+			this.loadGalleryImagesCoroutine = this.StartCoroutine(this.LoadClothingGalleryImages(clothing));
 
 			// Show clothing gallery by default.
 			this.Context.IsProductInfoVisible = false;

@@ -149,6 +149,7 @@ namespace Belterex.Catalog.Calsaza.Flow.Configs {
 			} else {
 				onError(new System.Net.WebException(string.Format("Error loading database config: {0}", www.error)));
 			}
+			www.Dispose();
 		}
 
 	}

@@ -105,10 +105,11 @@ namespace Belterex.Catalog.Calsaza.LayerStack.Views {
 		
 
 		private void OnTargetControlStateChanged() {
-			// Only a release starts the tween; grabbing the bar does not stop a running tween
-			// here.
+			// A release starts the tween; grabbing the bar stops a running one.
 			if(!this.Target.IsControlled) {
 				this.StartTween();
+			} else {
+				this.CancelTween();
 			}
 		}
 

@@ -19,6 +19,9 @@ namespace Belterex.Catalog.Calsaza.LayerStack.Views {
 		// Is true when dragger is farther left then zero.
 		private bool userThinksAboutRemoval;
 
+		// Is true once a release has removed the garment, until the dragger is grabbed or released again.
+		private bool isRemoved;
+
 		public bool IsActive {
 			get { return this.Dragger != null && this.Dragger.IsControlled; }
 		}
@@ -68,14 +71,16 @@ namespace Belterex.Catalog.Calsaza.LayerStack.Views {
 				return;
 			}
 
-			// Removal happens only after release, so dragging past the threshold and back up keeps
-			// the garment.
-			if(!this.Dragger.IsControlled && this.Dragger.PositionRatio <= this.RemovalRatio) {
+			// Removal happens only after release and once per release, so dragging past the threshold
+			// and back up keeps the garment.
+			if(!this.Dragger.IsControlled && this.Dragger.PositionRatio <= this.RemovalRatio && !this.isRemoved) {
+				this.isRemoved = true;
 				this.Context.DoRemove();
 			}
 		}
 
 		private void OnDraggerControlStateChanged() {
+			this.isRemoved = false;
 			this.CheckForRemoval();
 			this.UpdateUserThinksAboutRemoval();
 		}

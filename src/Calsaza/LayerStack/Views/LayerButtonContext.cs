@@ -25,7 +25,6 @@ namespace Belterex.Catalog.Calsaza.LayerStack.Views {
 
         public LayerButtonContext(LookLayerContext layer, ClothingContext clothing, IEnumerable<ClothingContext> variants) {
             this.Layer = layer;
-            this.Clothing = clothing;
 
             // The variants are copied into a list here, so later changes to the source sequence do
             // not reach the colour selection.
@@ -39,6 +38,7 @@ namespace Belterex.Catalog.Calsaza.LayerStack.Views {
             // Keeps the colour selection pointed at the current garment whenever Clothing is
             // reassigned, such as after a variant change.
             this.clothingProperty.ValueChanged += this.OnClothingChanged;
+            this.Clothing = clothing;
         }
 
         #endregion

@@ -65,6 +65,7 @@ namespace Belterex.Catalog.Calsaza.LayerStack.Views {
                 // This only latches to true; it is cleared when the user lets go of the bar (see
                 // below).
                 this.isColorSelectionDraggedOut = true;
+                this.UpdateRemovalState();
             }
         }
 

@@ -165,6 +165,8 @@ namespace Belterex.Catalog.Calsaza.NavigationBar.Views {
 			context.ShowCatalogButton = NavigationBarModel.ShowCatalogButton;
 			context.ShowOutfitMenuButton = NavigationBarModel.ShowOutfitMenuButton;
 			context.ShowAddToCartButton = ShouldShowAddToCartButton();
+			context.IsCategorySelectionVisible = CategorySelectionModel.IsVisible;
+			context.IsOutfitMenuVisible = OutfitMenuModel.IsVisible;
 		}
 
 		/// <summary>

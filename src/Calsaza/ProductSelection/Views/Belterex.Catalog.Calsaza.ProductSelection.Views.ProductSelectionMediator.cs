@@ -86,8 +86,9 @@ namespace Belterex.Catalog.Calsaza.ProductSelection.Views
         private void OnAddProductSelectionButton(AddProductSelectionButtonParams data)
         {
             // Buttons for a product type other than the one shown are ignored, so late results
-            // from an earlier type do not leak into the list.
-            if (data.ProductType == this.currentProductType)
+            // from an earlier type do not leak into the list; a button without a type goes to the
+            // shown list, and none is added while the selection is closed.
+            if (this.Context != null && (data.ProductType == null || data.ProductType == this.currentProductType))
             {
                 if (data.AddFirst)
                 {
@@ -114,7 +115,7 @@ namespace Belterex.Catalog.Calsaza.ProductSelection.Views
 
         private void OnRemoveProductSelectionButton(System.Func<ProductSelectionButtonContext, bool> predicate)
         {
-            if (predicate == null)
+            if (predicate == null || this.Context == null)
             {
                 return;
             }

@@ -93,9 +93,9 @@ namespace Belterex.Catalog.Calsaza.Filters.Views.Settings
         public override void InitFromFilterCheck()
         {
             // Maps prices to 0..1 ratios, e.g. global 10..110 with a minimum of 35 gives
-            // (35-10)/100 = 0.25. A range of zero divides by zero.
-            this.RatioMin = (this.Check.MinPrice - this.globalMinPrice) / this.priceRange;
-            this.RatioMax = (this.Check.MaxPrice - this.globalMinPrice) / this.priceRange;
+            // (35-10)/100 = 0.25. A range of zero gives the full ratios 0 and 1.
+            this.RatioMin = this.priceRange > 0f ? (this.Check.MinPrice - this.globalMinPrice) / this.priceRange : 0f;
+            this.RatioMax = this.priceRange > 0f ? (this.Check.MaxPrice - this.globalMinPrice) / this.priceRange : 1f;
 
             // Prices are refreshed explicitly as well, since the ratio change handlers fire only
             // when a ratio actually changes.

@@ -11,7 +11,7 @@ namespace Slash.Unity.GestureInput.Gestures.Utils
     using UnityEngine;
 
     /// <summary>
-    /// Every bool handler here returns true, so drag, focus, swipe and trigger events reaching this
+    /// Every bool handler here returns true, so drag, focus, pinch, swipe and trigger events reaching this
     /// object are reported as consumed without any action.
     /// </summary>
     public class BlockAllGestures : MonoBehaviour, ITriggerHandler, IDragHandler, ISwipeHandler, IPinchHandler, IFocusHandler
