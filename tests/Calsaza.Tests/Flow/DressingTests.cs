@@ -1,4 +1,5 @@
 using System.Linq;
+using Belterex.Catalog.Calsaza.CategorySelection.Views;
 using Belterex.Catalog.Calsaza.ClothingColorSelection.Views;
 using Belterex.Catalog.Calsaza.ClothingDetails.Views;
 using Belterex.Catalog.Calsaza.ClothingSelection.Signals;
@@ -175,6 +176,21 @@ namespace Belterex.Catalog.Tests.Flow {
 				bool shown = priceTags.ShowPriceTags;
 				priceTags.DoTogglePriceTags();
 				Assert.NotEqual(shown, priceTags.ShowPriceTags);
+				Assert.Empty(run.Errors);
+			}
+		}
+		[Fact]
+		public void LookEditorPutsOnAGarmentBeforeAnyLookExists() {
+			using (var run = new ProgramRun()) {
+				DesignerTests.OpenDesigner(run);
+				var selection = run.Root.Context.injectionBinder.GetInstance<ClothingSelectionService>();
+				Assert.Null(selection.Look);
+				Context<CategorySelectionContext>().CategoryButtons.Single(button => button.Category.Identifier == "dresses").DoSelect();
+
+				Context<LookEditorContext>().DoSelectClothing(selection.AvailableClothings[0]);
+				Assert.Equal(0, selection.SelectionIndex);
+				run.RunUntil(() => selection.Look.Layers.All(layer => !layer.IsLoading));
+				Assert.Equal(new[] { "dress-yellow" }, Layers(selection.Look));
 				Assert.Empty(run.Errors);
 			}
 		}

@@ -42,8 +42,8 @@ namespace Belterex.Catalog.Core.Looks.Commands
             var look = ClothingSelectionService.Look;
 
             // A saved look is never edited in place; an unsaved copy with the same clothings
-            // becomes the editing look first.
-            if (look.IsSaved)
+            // becomes the editing look first. Without a look, an empty one does.
+            if (look == null || look.IsSaved)
             {
                 ClothingSelectionService.Look = look = CreateNewLook(look);
                 EditingLookChangedSignal.Dispatch(look);
@@ -77,7 +77,7 @@ namespace Belterex.Catalog.Core.Looks.Commands
 
         private LookContext CreateNewLook(LookContext templateLook)
         {
-            return new LookContext(templateLook.Clothings, false);
+            return new LookContext(templateLook?.Clothings, false);
         }
 
         /// <summary>
