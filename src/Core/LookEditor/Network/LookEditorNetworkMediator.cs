@@ -9,6 +9,7 @@ using Belterex.Catalog.Core.Looks;
 using Belterex.Catalog.Core.Looks.Signals;
 using Belterex.Catalog.Core.Looks.Services;
 using Belterex.Catalog.Core.Network.Views;
+using Belterex.Catalog.Core.Tuck.Models;
 
 namespace Belterex.Catalog.Core.LookEditor.Network
 {
@@ -34,6 +35,9 @@ namespace Belterex.Catalog.Core.LookEditor.Network
 
 		[Inject]
 		public EditingLookChangedSignal EditingLookChangedSignal { get; set; }
+
+		[Inject]
+		public TuckModel TuckModel { get; set; }
 
 		/// <summary>
 		/// Resolves the ids already in the synced state on the local side.
@@ -119,8 +123,8 @@ namespace Belterex.Catalog.Core.LookEditor.Network
 		}
 
 		/// <summary>
-		/// Resolves each id through ClothingContextService, then re-announces the current selected
-		/// look.
+		/// Resolves each id through ClothingContextService, then makes a look of them the selected
+		/// look and announces it.
 		/// </summary>
 		private void UpdateLocalClothings(IEnumerable<string> clothingIds)
 		{
@@ -129,6 +133,7 @@ namespace Belterex.Catalog.Core.LookEditor.Network
 			{
 				clothings.Add(this.ClothingContextService.GetContext(clothingId));
 			}
+			this.ClothingSelectionService.Look = new LookContext(clothings, this.TuckModel.IsTuckEnabled);
 			this.EditingLookChangedSignal.Dispatch(this.ClothingSelectionService.Look);
 		}
 
