@@ -28,6 +28,7 @@ namespace Belterex.Catalog.Core.Mails.Services {
         /// flag exactly the mail that finished.
         /// </summary>
         class MailToken {
+            public Exception Error;
             public bool IsSendCompleted;
         }
 
@@ -46,8 +47,8 @@ namespace Belterex.Catalog.Core.Mails.Services {
         }
 
         /// <summary>
-        /// Coroutine that yields until the SMTP client reports completion; onError is never invoked
-        /// here, so a failed send also just ends the wait.
+        /// Coroutine that yields until the SMTP client reports completion; a failed send is reported
+        /// through onError.
         /// </summary>
         public IEnumerator SendMail(string recipient, string subject, string message, Action<Exception> onError) {
             Debug.LogFormat("Sending mail to '{0}' with subject '{1}':\r\n{2}", recipient, subject, message);
@@ -74,11 +75,15 @@ namespace Belterex.Catalog.Core.Mails.Services {
             
             // If SendCompleted never fires, this coroutine waits forever.
             yield return new WaitUntil(() => mailToken.IsSendCompleted);
+            if (mailToken.Error != null) {
+                onError(mailToken.Error);
+            }
         }
 
         void OnSendCompleted(object sender, AsyncCompletedEventArgs e) {
             // Ignores completions whose user state is not a MailToken.
             if (e.UserState is MailToken token) {
+                token.Error = e.Error;
                 token.IsSendCompleted = true;
             }
         } 
@@ -119,7 +124,7 @@ namespace Belterex.Catalog.Core.Mails.Services {
             form.AddField("subject", subject);
             form.AddField("message", message);
             
-            UnityWebRequest webRequest = UnityWebRequest.Post(this.settings.WebMailerUrl, form);
+            using UnityWebRequest webRequest = UnityWebRequest.Post(this.settings.WebMailerUrl, form);
             yield return webRequest.SendWebRequest();
 
             // Network and HTTP errors are checked first so each gets its own message; the last
