@@ -4,6 +4,8 @@ using System.Linq;
 using Belterex.Catalog.Core.Bookmarks.Commands;
 using Belterex.Catalog.Core.Bookmarks.Models;
 using Belterex.Catalog.Core.Bookmarks.Services;
+using Belterex.Catalog.Core.Thumbnails.Services;
+using UnityEngine;
 using Xunit;
 
 namespace Belterex.Catalog.Tests.Core {
@@ -32,6 +34,24 @@ namespace Belterex.Catalog.Tests.Core {
 			Assert.Equal(0, bookmarks.FindBookmark(new[] { "jacket" }));
 			Assert.True(bookmarks.RemoveBookmark(outfit));
 			Assert.Equal(0, bookmarks.FindBookmark(new[] { "shirt", "jacket" }));
+		}
+
+		[Fact]
+		public void OutfitSpriteShowsTheNewestThumbnail() {
+			string folder = Path.Combine(Path.GetTempPath(), "calsaza-" + Guid.NewGuid().ToString("N"));
+			try {
+				var thumbnails = new LookThumbnailService(folder);
+				var outfit = new[] { "sprite-shirt", "sprite-jacket" };
+				thumbnails.SetThumbnail(outfit, new Texture2D(2, 2));
+				Assert.NotNull(thumbnails.GetThumbnailAsSprite(outfit));
+				var newest = new Texture2D(4, 4);
+				thumbnails.SetThumbnail(outfit, newest);
+
+				Assert.Same(newest, thumbnails.GetThumbnailAsSprite(outfit).texture);
+			}
+			finally {
+				Directory.Delete(folder, true);
+			}
 		}
 
 		[Fact]

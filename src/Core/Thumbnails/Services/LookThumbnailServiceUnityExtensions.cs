@@ -40,17 +40,16 @@ namespace Belterex.Catalog.Core.Thumbnails.Services
                 return null;
             }
             Sprite sprite;
-            if (!SpriteCache.TryGetValue(thumbnailName, out sprite))
+            var texture = service.GetThumbnailAsTexture2D(clothingsList);
+            // A sprite of a texture that SetThumbnail has since replaced is made again.
+            if (!SpriteCache.TryGetValue(thumbnailName, out sprite) || sprite.texture != texture)
             {
-                var texture = service.GetThumbnailAsTexture2D(clothingsList);
                 if (texture != null)
                 {
                     // The pivot is the bottom-left corner, Vector2.zero, and the sprite covers the
                     // whole texture.
                     sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
-                    // A sprite is cached only once; a later SetThumbnail replaces the texture but
-                    // this sprite keeps showing the old one.
-                    SpriteCache.Add(thumbnailName, sprite);
+                    SpriteCache[thumbnailName] = sprite;
                 }
             }
             return sprite;
