@@ -29,7 +29,9 @@ namespace Belterex.Catalog.Core.LookShot.Views
             var rt = new RenderTexture(this.ResolutionWidth, this.ResolutionHeight, 24);
             this.Camera.targetTexture = rt;
             this.Camera.Render();
-            // ReadPixels reads from the active render texture, so rt must be made active first.
+            // ReadPixels reads from the active render texture, so rt must be made active first; the
+            // previous one is made active again after the read.
+            var previousActive = RenderTexture.active;
             RenderTexture.active = rt;
             var texture = new Texture2D(
                 this.Camera.targetTexture.width,
@@ -41,8 +43,10 @@ namespace Belterex.Catalog.Core.LookShot.Views
             texture.ReadPixels(new Rect(0, 0, this.Camera.targetTexture.width, this.Camera.targetTexture.height), 0, 0);
             // Apply uploads the pixels to the texture; EncodeToPNG reads the CPU-side copy.
             texture.Apply();
-            RenderTexture.active = rt;
+            RenderTexture.active = previousActive;
             var results = texture.EncodeToPNG();
+            Destroy(rt);
+            Destroy(texture);
 
             this.Camera.enabled = false;
             return results;
