@@ -52,6 +52,7 @@ namespace Belterex.Catalog.Core.Sharing.Commands {
             // share
             {
                 byte[] shareImageData = shareTexture2D.EncodeToPNG();
+                UnityEngine.Object.Destroy(shareTexture2D);
                 this.ShareNativeSignal.Dispatch(new ShareNativeParams {
                     ImageData = shareImageData,
                     Title = this.Settings.ShareTitle,
