@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Slash.Collections.Utils;
 
 namespace Belterex.Catalog.Core.Bookmarks.Models {
     /// <summary>
@@ -28,7 +29,7 @@ namespace Belterex.Catalog.Core.Bookmarks.Models {
         }
 
         public override int GetHashCode() {
-            return Clothings?.GetHashCode() ?? 0;
+            return CollectionUtils.GetSequenceHashCode(Clothings);
         }
 
         /// <summary>
