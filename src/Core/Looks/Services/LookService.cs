@@ -31,7 +31,11 @@ namespace Belterex.Catalog.Core.Looks.Services
 		{
 			var look = this.lookStorage.GetLook(lookId);
 			Debug.Log($"Like look {look}");
-			// Throws NullReferenceException when no look has this id, and nothing is saved.
+			if (look == null)
+			{
+				Debug.LogWarningFormat("No look found with id {0}", lookId);
+				return;
+			}
 			look.Likes++;
 
 			this.SaveLooks();
