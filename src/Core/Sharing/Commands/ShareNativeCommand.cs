@@ -16,7 +16,11 @@ namespace Belterex.Catalog.Core.Sharing.Commands {
             // file.
             string imageFileName = string.Format("tmp_{0:yyyy-MM-dd_HH-mm-ss}.png", dateTime);
             string imageFilePath = Path.Combine(Application.persistentDataPath, imageFileName);
-            // The file is not deleted here, so each share leaves a file in persistent storage.
+            // The share sheet reads the file after Share returns, so the files of earlier shares are
+            // deleted here instead, leaving only the newest in persistent storage.
+            foreach (string oldImageFilePath in Directory.GetFiles(Application.persistentDataPath, "tmp_*.png")) {
+                File.Delete(oldImageFilePath);
+            }
             File.WriteAllBytes(imageFilePath, this.Params.ImageData);
             NativeShare nativeShare = new NativeShare();
             nativeShare.AddFile(imageFilePath);
