@@ -8,6 +8,7 @@ using Belterex.Catalog.Calsaza.LookEditor.Views;
 using Belterex.Catalog.Calsaza.LookPriceTags.Views;
 using Belterex.Catalog.Core.Clothings.Contexts;
 using Belterex.Catalog.Core.Clothings.Services;
+using Belterex.Catalog.Core.LookEditor.Views;
 using Belterex.Catalog.Core.Looks;
 using Belterex.Catalog.Core.Looks.Services;
 using Slash.Unity.GestureInput.Dragging;
@@ -194,6 +195,22 @@ namespace Belterex.Catalog.Tests.Flow {
 				Assert.Empty(run.Errors);
 			}
 		}
+		[Fact]
+		public void LookEditorPickOnASavedTuckedLookKeepsTheTuck() {
+			using (var run = new ProgramRun()) {
+				DesignerTests.OpenDesigner(run);
+				Assert.Equal(new[] { "trousers-black", "shirt-white" }, Layers(Dress(run, "shirt-white", "trousers-black")));
+				Context<LookActionsContext>().DoSaveLook();
+				var categories = Context<CategorySelectionContext>();
+				categories.CategoryButtons.Single(button => button.Category.Identifier == "tops").DoSelect();
+				categories.SubCategoryButtons.Single(button => button.Category.Identifier == "tops/jackets").DoSelect();
+
+				var selection = run.Root.Context.injectionBinder.GetInstance<ClothingSelectionService>();
+				Context<LookEditorContext>().DoSelectClothing(selection.AvailableClothings.Single());
+				Assert.Equal(new[] { "jacket-denim", "trousers-black", "shirt-white" }, Layers(selection.Look));
+			}
+		}
+
 		[Fact]
 		public void DraggingALayerButtonOutRemovesItsGarment() {
 			using (var run = new ProgramRun()) {

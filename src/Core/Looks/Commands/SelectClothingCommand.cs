@@ -4,6 +4,7 @@ namespace Belterex.Catalog.Core.Looks.Commands
     using strange.extensions.command.impl;
     using Belterex.Catalog.Core.Clothings.Contexts;
     using Belterex.Catalog.Core.Looks.Signals;
+    using Belterex.Catalog.Core.Tuck.Models;
 
     /// <summary>
     /// Replaces the previously selected clothing of the current category with the clothing at the
@@ -31,6 +32,9 @@ namespace Belterex.Catalog.Core.Looks.Commands
 
         [Inject]
         public int SelectionIndex { get; set; }
+
+        [Inject]
+        public TuckModel TuckModel { get; set; }
 
         public override void Execute()
         {
@@ -77,7 +81,7 @@ namespace Belterex.Catalog.Core.Looks.Commands
 
         private LookContext CreateNewLook(LookContext templateLook)
         {
-            return new LookContext(templateLook?.Clothings, false);
+            return new LookContext(templateLook?.Clothings, TuckModel.IsTuckEnabled);
         }
 
         /// <summary>
