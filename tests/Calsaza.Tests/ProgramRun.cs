@@ -57,8 +57,21 @@ namespace Belterex.Catalog.Tests {
 					string.Format("{{\"Url\": \"http://127.0.0.1:{0}\", \"UseSecureWebAccess\": false}}", this.CatalogPort));
 		}
 
-		public void StartCatalogServer() {
-			this.CatalogServer = new CatalogServer(Path.Combine(AppContext.BaseDirectory, "catalog"), this.CatalogPort);
+		/// <summary>Serves the sample catalog, or the given copy of it (see CopyCatalog).</summary>
+		public void StartCatalogServer(string catalogPath = null) {
+			this.CatalogServer = new CatalogServer(catalogPath ?? Path.Combine(AppContext.BaseDirectory, "catalog"), this.CatalogPort);
+		}
+
+		/// <summary>Copies the sample catalog into the run's temp folder, to be changed and served.</summary>
+		public string CopyCatalog() {
+			string source = Path.Combine(AppContext.BaseDirectory, "catalog");
+			string copy = Path.Combine(Path.GetDirectoryName(this.PersistentDataPath), "catalog");
+			foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories)) {
+				string target = Path.Combine(copy, Path.GetRelativePath(source, file));
+				Directory.CreateDirectory(Path.GetDirectoryName(target));
+				File.Copy(file, target);
+			}
+			return copy;
 		}
 
 		/// <summary>The stand-in web mailer, with the program's default token.</summary>

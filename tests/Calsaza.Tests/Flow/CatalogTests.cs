@@ -1,8 +1,11 @@
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using Belterex.Catalog.Calsaza.ClothingDatabase.Views;
 using Belterex.Catalog.Core.Bookmarks.Services;
 using Belterex.Catalog.Core.ClothingCategories.Services;
 using Belterex.Catalog.Core.ClothingCategories.Signals;
+using Belterex.Catalog.Core.ClothingDatabase.Services;
 using Belterex.Catalog.Core.Clothings.Services;
 using Belterex.Catalog.Core.Filters.Checks;
 using Belterex.Catalog.Core.Filters.Models;
@@ -50,6 +53,39 @@ namespace Belterex.Catalog.Tests.Flow {
 				Assert.Equal((14.5f, 89f), (price.MinPrice, price.MaxPrice));
 				Assert.Equal(6, filters.OfType<MaterialFilterCheck>().Single().AvailableMaterials.Count);
 				Assert.Empty(injector.GetInstance<BookmarksService>().Bookmarks.Bookmarks);
+			}
+		}
+
+		[Fact]
+		public void MalformedDatabaseConfigFallsBackToTheStoredVersion() {
+			using (var run = new ProgramRun()) {
+				string remote = new System.Uri(Path.Combine(Path.GetDirectoryName(run.PersistentDataPath), "remote")).AbsoluteUri;
+				string config = new System.Uri(new RemoteClothingDatabase { DatabaseUrl = remote }.GetDatabaseConfigResource().FullPath).LocalPath;
+				Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(config), "AssetBundles"));
+				File.WriteAllText(config, "<html><body>Not Found</body></html>");
+				ZipFile.CreateFromDirectory(Path.Combine(System.AppContext.BaseDirectory, "catalog", "database"), Path.Combine(Path.GetDirectoryName(config), "AssetBundles", "database"));
+				File.WriteAllText(Path.Combine(run.PersistentDataPath, "database.json"), string.Format("{{\"Url\": \"{0}\"}}", remote));
+				LoadDatabaseContext loading = WaitForLoadDatabaseScene(run);
+
+				run.RunUntil(() => run.Log.Contains("Clothing Database initialized"));
+
+				Assert.Empty(run.Errors);
+				Assert.Equal(9, loading.LoadedClothingsCount);
+			}
+		}
+
+		[Fact]
+		public void DatabaseWithoutCategoriesReportsTheFailure() {
+			using (var run = new ProgramRun()) {
+				string catalog = run.CopyCatalog();
+				File.Delete(Path.Combine(catalog, "database", "Categories.json"));
+				run.WriteDatabaseConfig();
+				run.StartCatalogServer(catalog);
+				LoadDatabaseContext loading = WaitForLoadDatabaseScene(run);
+
+				run.RunUntil(() => run.Errors.Any(line => line.StartsWith("[Error] Error initializing database")));
+
+				Assert.False(loading.IsLoading);
 			}
 		}
 

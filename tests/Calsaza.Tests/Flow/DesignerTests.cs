@@ -21,9 +21,9 @@ namespace Belterex.Catalog.Tests.Flow {
 		}
 
 		/// <summary>Starts the program with the catalog server, waits for the tap screen and taps it.</summary>
-		public static DesignerContext OpenDesigner(ProgramRun run) {
+		public static DesignerContext OpenDesigner(ProgramRun run, string catalogPath = null) {
 			run.WriteDatabaseConfig();
-			run.StartCatalogServer();
+			run.StartCatalogServer(catalogPath);
 			WaitForView<TapToStartView>(run).Context.DoContinue();
 			DesignerContext designer = WaitForView<DesignerView>(run).Context;
 			run.RunFrames(5);

@@ -124,7 +124,7 @@ namespace Belterex.Catalog.Core.ClothingDatabase.Services
 				{
 					databaseInfo = JsonConvert.DeserializeObject<DatabaseInfo>(databaseInfoText);
 				}
-				catch (JsonSerializationException exception)
+				catch (JsonException exception)
 				{
 					Debug.LogWarningFormat("Database info couldn't be deserialized, ignoring it: {0}", exception);
 				}
@@ -186,11 +186,13 @@ namespace Belterex.Catalog.Core.ClothingDatabase.Services
 			if (loadDatabaseAssetBundleRequest.isNetworkError || loadDatabaseAssetBundleRequest.isHttpError)
 			{
 				WebException exception = new WebException($"Error loading database asset bundle from '{databaseAssetBundleUrl}': {loadDatabaseAssetBundleRequest.error}");
+				loadDatabaseAssetBundleRequest.Dispose();
 				onInitializationFailed(exception);
 				yield break;
 			}
 
 			AssetBundle databaseAssetBundle = DownloadHandlerAssetBundle.GetContent(loadDatabaseAssetBundleRequest);
+			loadDatabaseAssetBundleRequest.Dispose();
 			AssetBundleRequest databaseTextAssetsRequest = databaseAssetBundle.LoadAllAssetsAsync<TextAsset>();
 			yield return databaseTextAssetsRequest;
 			UnityEngine.Object[] databaseTextAssets = databaseTextAssetsRequest.allAssets;
@@ -198,17 +200,28 @@ namespace Belterex.Catalog.Core.ClothingDatabase.Services
 			TextAsset categoriesTextAsset = databaseTextAssets.FirstOrDefault(asset => asset is TextAsset && asset.name == "Categories") as TextAsset;
 			if (categoriesTextAsset == null)
 			{
-				// Exceptions thrown in this coroutine do not reach onError, so the command is
-				// never released on these paths.
-				throw new InvalidDataException("No text asset for clothing categories found in database asset bundle");
+				// Exceptions thrown in this coroutine would not reach onError, so these paths report
+				// through it and unload the bundle, which a retry loads again.
+				databaseAssetBundle.Unload(true);
+				onInitializationFailed(new InvalidDataException("No text asset for clothing categories found in database asset bundle"));
+				yield break;
 			}
 			
 			// Create category tree
-			ClothingCategoriesConfig categoriesConfig =
-				JsonConvert.DeserializeObject<ClothingCategoriesConfig>(categoriesTextAsset.text);
+			ClothingCategoriesConfig categoriesConfig;
+			try
+			{
+				categoriesConfig = JsonConvert.DeserializeObject<ClothingCategoriesConfig>(categoriesTextAsset.text);
+			}
+			catch (JsonException)
+			{
+				categoriesConfig = null;
+			}
 			if (categoriesConfig == null)
 			{
-				throw new InvalidDataException("Serialized categories couldn't be deserialized");
+				databaseAssetBundle.Unload(true);
+				onInitializationFailed(new InvalidDataException("Serialized categories couldn't be deserialized"));
+				yield break;
 			}
 
 			this.ClothingCategoryTree =

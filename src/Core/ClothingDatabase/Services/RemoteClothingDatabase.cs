@@ -46,7 +46,7 @@ namespace Belterex.Catalog.Core.ClothingDatabase.Services
 			return new ExternalResource
 			{
 				Location = ExternalResource.ResourceLocation.Web,
-				Path = Path.Combine(Path.Combine(this.DatabaseUrl, platformString), DatabaseConfigFilename),
+				Path = string.Format("{0}/{1}/{2}", this.DatabaseUrl.TrimEnd('/'), platformString, DatabaseConfigFilename),
 				UseSecureWebAccess = this.UseSecureWebAccess,
 			};
 		}
