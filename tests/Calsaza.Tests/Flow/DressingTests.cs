@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Belterex.Catalog.Calsaza.CategorySelection.Views;
 using Belterex.Catalog.Calsaza.ClothingColorSelection.Views;
 using Belterex.Catalog.Calsaza.ClothingDetails.Views;
@@ -7,6 +10,8 @@ using Belterex.Catalog.Calsaza.LayerStack.Views;
 using Belterex.Catalog.Calsaza.LookEditor.Views;
 using Belterex.Catalog.Calsaza.LookPriceTags.Views;
 using Belterex.Catalog.Core.Clothings.Contexts;
+using Belterex.Catalog.Core.Clothings.Data;
+using Belterex.Catalog.Core.Clothings.Models;
 using Belterex.Catalog.Core.Clothings.Services;
 using Belterex.Catalog.Core.LookEditor.Views;
 using Belterex.Catalog.Core.Looks;
@@ -96,6 +101,46 @@ namespace Belterex.Catalog.Tests.Flow {
 				Assert.Empty(run.Errors);
 			}
 		}
+		[Fact]
+		public void GarmentWithoutAContourFailsToLoad() {
+			using (var run = new ProgramRun()) {
+				string catalog = run.CopyCatalog();
+				File.Delete(Path.Combine(catalog, "tshirt-red", "base_contour.txt"));
+				DesignerTests.OpenDesigner(run, catalog);
+				LookContext look = Dress(run, "tshirt-red");
+
+				Assert.True(look.Layers.Single().HasLoadingFailed);
+			}
+		}
+
+		[Fact]
+		public void GarmentLoadedTwiceAtOnceUnloadsItsBundleOnceDropped() {
+			using (var run = new ProgramRun()) {
+				DesignerTests.OpenDesigner(run);
+				var injector = run.Root.Context.injectionBinder;
+				var service = injector.GetInstance<IClothingVisualizationService>();
+				Clothing skirt = injector.GetInstance<ClothingContextService>().GetContext("skirt-green").Config;
+				Texture texture = LoadTwice(run, service, skirt);
+				System.GC.Collect();
+				System.GC.WaitForPendingFinalizers();
+
+				// The next load finds the dropped visualization and gives back its bundle reference.
+				service.LoadClothingVisualization(skirt, null, null);
+				run.RunFrames(2);
+
+				Assert.True(texture == null);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static Texture LoadTwice(ProgramRun run, IClothingVisualizationService service, Clothing clothing) {
+			var loaded = new List<ClothingVisualization>();
+			service.LoadClothingVisualization(clothing, loaded.Add, null);
+			service.LoadClothingVisualization(clothing, loaded.Add, null);
+			run.RunUntil(() => loaded.Count == 2);
+			return loaded[0].Texture;
+		}
+
 		[Fact]
 		public void LayerStackFollowsTheLookAndReloadsAFailedLayer() {
 			using (var run = new ProgramRun()) {

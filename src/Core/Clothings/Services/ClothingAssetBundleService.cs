@@ -434,10 +434,17 @@ namespace Belterex.Catalog.Core.Clothings.Services
                                 part.MetaData.ContourDataAssetName, asset => { partContourDataAsset = asset; });
                     }
 
+                    if (partContourDataAsset == null && contourDataAsset == null)
+                    {
+                        // No contour at all: the bundle reference is given back and the load fails.
+                        this.UnloadAssetBundle(clothing);
+                        onError?.Invoke(new Exception(string.Format("No contour for part '{0}' of clothing '{1}'", part.Name, clothing.Identifier)));
+                        yield break;
+                    }
+
                     if (part.IsBase)
                     {
-                        // A part without its own contour falls back to the clothing-wide contour;
-                        // that asset must exist or this throws.
+                        // A part without its own contour falls back to the clothing-wide contour.
                         clothingVisualization.Contour = partContourDataAsset != null
                             ? ContourUtils.LoadContourFromFile(partContourDataAsset.text)
                             : ContourUtils.ConvertFromOldContourData(contourDataAsset.bytes);
@@ -506,6 +513,20 @@ namespace Belterex.Catalog.Core.Clothings.Services
                 }
 
                 clothingVisualization.LightingAnchor = clothing.MetaData.LightingAnchor;
+
+                // A load of the same clothing that finished first keeps its entry and bundle
+                // reference: this one gives its reference back and delivers that visualization.
+                if (this.visualizationCache.TryGetValue(clothing, out visualizationReference))
+                {
+                    var loadedVisualization = visualizationReference.Target as ClothingVisualization;
+                    if (loadedVisualization != null)
+                    {
+                        this.UnloadAssetBundle(clothing);
+                        onLoad?.Invoke(loadedVisualization);
+                        yield break;
+                    }
+                    this.RemoveVisualizationFromCache(clothing);
+                }
 
                 // Add to cache
                 this.visualizationCache[clothing] = new WeakReference(clothingVisualization);
