@@ -38,10 +38,13 @@ namespace Belterex.Catalog.Core.Clothings.Data
                         "Error loading clothing meta data from '{0}': {1}",
                         url,
                         webRequest.error)));
+                webRequest.Dispose();
                 yield break;
             }
 
-            onLoaded(webRequest.downloadHandler.text);
+            string text = webRequest.downloadHandler.text;
+            webRequest.Dispose();
+            onLoaded(text);
         }
 
         /// <summary>
@@ -71,6 +74,7 @@ namespace Belterex.Catalog.Core.Clothings.Data
                             loadAssetBundleRequest.error)));
                 }
 
+                loadAssetBundleRequest.Dispose();
                 yield break;
             }
 
@@ -80,6 +84,7 @@ namespace Belterex.Catalog.Core.Clothings.Data
             }
 
             var bundle = DownloadHandlerAssetBundle.GetContent(loadAssetBundleRequest);
+            loadAssetBundleRequest.Dispose();
             onLoaded(bundle);
         }
 
