@@ -284,8 +284,8 @@ using System.Linq;
             int secondEnd = Math.Max(contourPathEnd, cutOutPathEnd);
 
             // Equal positions modulo the count mean the part after the cut runs up to the end and
-            // the part before starts at zero, so they form one stretch across the wrap.
-            if (firstStart % contourPointCount == secondEnd % contourPointCount)
+            // the part before starts at zero, so two such parts form one stretch across the wrap.
+            if (firstStart < firstEnd && secondStart < secondEnd && firstStart % contourPointCount == secondEnd % contourPointCount)
             {
                 // Both parts are connected over the end of the contour.
                 yield return new ClothingContourPath

@@ -36,6 +36,13 @@ namespace Belterex.Catalog.Tests.Core {
 		}
 
 		[Fact]
+		public void CuttingOutTheWholeOutlineLeavesNothing() {
+			var stretch = new ClothingContourPath { StartContourIndex = 2, EndContourIndex = 5 };
+
+			Assert.Empty(stretch.CutOut(new ClothingContourPath { StartContourIndex = 0, EndContourIndex = 0 }, 10));
+		}
+
+		[Fact]
 		public void ComputeContourEnclosesPixelsAndFlagsReversedCycleAsHole() {
 			var data = new ClothingContourData {
 				Points = new List<Vector2I> {

@@ -41,6 +41,15 @@ namespace Belterex.Catalog.Tests.Core {
 		}
 
 		[Fact]
+		public void UndoRestoresAStretchedPoint() {
+			var stretch = Stretch(StretchEaseFunction.Linear, (0.5f, 0.5f, false));
+			var moved = stretch.Apply(new Vector2I(200, 50));
+
+			Assert.Equal(new Vector2I(250, 50), moved);
+			Assert.Equal(new Vector2I(200, 50), stretch.Undo(moved));
+		}
+
+		[Fact]
 		public void LargerStretchWinsAtSameHeight() {
 			var stretch = Stretch(StretchEaseFunction.Linear, (0.5f, 0.2f, false), (0.5f, 0.6f, false));
 

@@ -89,9 +89,8 @@ namespace Belterex.Catalog.Core.ClothingStretch.Logic
             for (int i = StretchModifiers.Count - 1; i >= 0; i--)
             {
                 StretchModifier stretchModifier = StretchModifiers[i];
-                // The stretch value is looked up at the displaced point and scaled by (1 - s),
-                // which only approximates the inverse of (1 + s); the X result is truncated to
-                // int.
+                // The stretch value is looked up at the displaced point and its (1 + s) divided
+                // out; the X result is truncated to int.
                 point = stretchModifier.UndoDisplace(point);
             }
 

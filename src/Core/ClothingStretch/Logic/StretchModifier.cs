@@ -156,7 +156,7 @@ namespace Belterex.Catalog.Core.ClothingStretch.Logic
 
             float stretchAnchor = bounds.XMin + bounds.Width * this.StretchAnchor;
             
-            return new Vector2I((int)(stretchAnchor + (displacedVertex.X - stretchAnchor) * (1f - stretchValue)), displacedVertex.Y);
+            return new Vector2I((int)(stretchAnchor + (displacedVertex.X - stretchAnchor) / (1f + stretchValue)), displacedVertex.Y);
         }
 
         private static float GetEaseInOutQuad(float t, float b, float c, float d)
