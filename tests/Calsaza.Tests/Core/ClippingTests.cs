@@ -2,8 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Belterex.Catalog.Core.ClothingCombination.Clipping;
 using Belterex.Catalog.Core.ClothingCombination.Utils;
+using Belterex.Catalog.Core.ClothingCombination.Views;
+using Belterex.Catalog.Core.Looks.Contexts;
 using Belterex.Catalog.Data.Contours;
 using Slash.Math.Algebra.Vectors;
+using Slash.Unity.DataBind.Core.Presentation;
+using UnityEngine;
 using Xunit;
 
 namespace Belterex.Catalog.Tests.Core {
@@ -48,6 +52,26 @@ namespace Belterex.Catalog.Tests.Core {
 			Assert.Equal(new Vector2F(1, 1), byPosition[new Vector2I(80, 300)]);
 			Assert.Equal(4, hole.Points.Count);
 			Assert.All(hole.Points, p => Assert.InRange(p.X, 30, 70));
+		}
+
+		[Fact]
+		public void ClipperGoesBackToTheUnclippedContourWhenDisabled() {
+			var contour = OpenTopSquare(0, false);
+			var layer = new GameObject("Layer");
+			layer.SetActive(false);
+			layer.AddComponent<ContextHolder>().Context = new LookLayerContext(null, 0) { Cage = CageUtils.FindCage(OpenTopSquare(100, true), Margin), Contour = contour };
+			var clipper = layer.AddComponent<ClothingClipper>();
+			clipper.Cage = new DataBinding { Path = "Cage" };
+			clipper.Contour = new DataBinding { Path = "Contour" };
+			int changes = 0;
+			clipper.ValueChanged += () => changes++;
+			layer.SetActive(true);
+			Assert.NotSame(contour, clipper.Value);
+
+			clipper.enabled = false;
+
+			Assert.Same(contour, clipper.Value);
+			Assert.Equal(2, changes);
 		}
 
 		[Fact]

@@ -41,13 +41,13 @@ namespace Belterex.Catalog.Core.ClothingCombination.Views
         }
 
         /// <summary>
-        /// Clipping with a null cage returns the unclipped contour, but the result is discarded and
-        /// the stored value is kept.
+        /// Clipping with a null cage returns the unclipped contour, which becomes the value.
         /// </summary>
         public override void Disable()
         {
             base.Disable();
-            this.UpdateClippings(null);
+            this.value = this.UpdateClippings(null);
+            this.OnValueChanged();
         }
 
         public override void Init()
