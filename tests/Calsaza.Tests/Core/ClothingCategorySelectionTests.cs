@@ -2,7 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Belterex.Catalog.Core.ClothingCategories.Contexts;
 using Belterex.Catalog.Core.ClothingCategories.Network;
+using Belterex.Catalog.Core.ClothingCategories.Providers;
 using Belterex.Catalog.Core.ClothingCategories.Views;
+using Belterex.Catalog.Core.Looks.Contexts;
+using Slash.Unity.DataBind.Core.Presentation;
 using UnityEngine;
 using UnityEngine.Networking;
 using Xunit;
@@ -34,6 +37,18 @@ namespace Belterex.Catalog.Tests.Core {
 			Assert.False(sent.OnSerialize(unchanged, false));
 			received.OnDeserialize(new NetworkReader(unchanged), false);
 			Assert.Equal(new[] { "dresses" }, changes);
+		}
+
+		[Fact]
+		public void TopWearIsFalseWhileNoClothingIsBound() {
+			var layer = new GameObject("Layer");
+			layer.SetActive(false);
+			layer.AddComponent<ContextHolder>().Context = new LookLayerContext(null, 0);
+			var provider = layer.AddComponent<IsTopWearProvider>();
+			provider.Clothing = new DataBinding { Path = "Clothing" };
+			layer.SetActive(true);
+
+			Assert.Equal(false, provider.Value);
 		}
 
 		[Fact]

@@ -11,7 +11,7 @@ namespace Belterex.Catalog.Core.ClothingCategories.Providers {
         #region Fields
 
         /// <summary>
-        /// Must resolve to a ClothingContext for Value to be read.
+        /// The ClothingContext to check; none gives false.
         /// </summary>
         public DataBinding Clothing;
 
@@ -24,7 +24,7 @@ namespace Belterex.Catalog.Core.ClothingCategories.Providers {
             get {
                 ClothingContext clothingContext = this.Clothing.GetValue<ClothingContext>();
                 // The value is read on demand; UpdateValue only signals that it may have changed.
-                return clothingContext.IsTopWear;
+                return clothingContext != null && clothingContext.IsTopWear;
             }
         }
 
