@@ -16,6 +16,7 @@ using Belterex.Catalog.Core.Clothings.Services;
 using Belterex.Catalog.Core.LookEditor.Views;
 using Belterex.Catalog.Core.Looks;
 using Belterex.Catalog.Core.Looks.Services;
+using Newtonsoft.Json.Linq;
 using Slash.Unity.GestureInput.Dragging;
 using Slash.Unity.GestureInput.Gestures.Drag;
 using UnityEngine;
@@ -253,6 +254,26 @@ namespace Belterex.Catalog.Tests.Flow {
 				var selection = run.Root.Context.injectionBinder.GetInstance<ClothingSelectionService>();
 				Context<LookEditorContext>().DoSelectClothing(selection.AvailableClothings.Single());
 				Assert.Equal(new[] { "jacket-denim", "trousers-black", "shirt-white" }, Layers(selection.Look));
+			}
+		}
+		[Fact]
+		public void DetailsStepThroughNoGalleryOfAGarmentWithoutOne() {
+			using (var run = new ProgramRun()) {
+				string catalog = run.CopyCatalog();
+				string metaData = Path.Combine(catalog, "database", "tshirt-red", "MetaData.json");
+				var json = JObject.Parse(File.ReadAllText(metaData));
+				json.Remove("GalleryImages");
+				File.WriteAllText(metaData, json.ToString());
+				DesignerTests.OpenDesigner(run, catalog);
+				Dress(run, "tshirt-red");
+				Context<LayerStackContext>().LayerButtons[0].DoSelect();
+				var details = Context<ClothingDetailsContext>();
+
+				details.DoSelectNextImage();
+				details.DoSelectPrevImage();
+
+				Assert.Null(details.SelectedGalleryImage);
+				Assert.Empty(run.Errors);
 			}
 		}
 

@@ -17,7 +17,7 @@ namespace Belterex.Catalog.Core.ClothingDetails.Commands
 
 		public override void Execute()
 		{
-			if (this.ClothingDetailsModel.Clothing == null)
+			if (this.ClothingDetailsModel.Clothing == null || this.ClothingDetailsModel.Clothing.Gallery == null)
 			{
 				return;
 			}
