@@ -49,7 +49,7 @@ namespace Belterex.Catalog.Core.ClothingCategories.Views {
         /// Creates a new instance.
         /// </summary>
         public ClothingCategorySelectionContext()
-            : this(null, 0) {
+            : this(new ClothingCategoryContext[0], 0) {
         }
 
         /// <summary>
