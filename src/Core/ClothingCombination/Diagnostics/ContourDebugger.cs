@@ -70,7 +70,7 @@ namespace Belterex.Catalog.Core.ClothingCombination.Diagnostics
             ClothingContourGizmos.DrawGizmos(contour, this.VisualizationTransform);
 
             Gizmos.color = Color.white;
-            var center = contour.Center.ToVector3XY();
+            var center = ClothingContourUtils.ConvertPuppetOffsetToWorldOffset(contour.Center).ToVector3XY();
             // Without a visualization transform the center is drawn at raw world coordinates, not
             // relative to this object.
             if (this.VisualizationTransform != null)

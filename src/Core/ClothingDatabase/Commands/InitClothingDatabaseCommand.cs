@@ -180,8 +180,8 @@ namespace Belterex.Catalog.Core.ClothingDatabase.Commands
 			foreach (Clothing clothing in this.ClothingDatabase.Clothings)
 			{
 				// Variants whose main clothing was skipped or never found are logged and dropped
-				// here.
-				if (string.IsNullOrEmpty(clothing.MainClothing))
+				// here; those without identifier were logged in the first pass.
+				if (string.IsNullOrEmpty(clothing.MainClothing) || string.IsNullOrEmpty(clothing.Identifier))
 				{
 					continue;
 				}
