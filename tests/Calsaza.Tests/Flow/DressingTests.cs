@@ -143,6 +143,27 @@ namespace Belterex.Catalog.Tests.Flow {
 		}
 
 		[Fact]
+		public void DetailsStepThroughNoGalleryOfAGarmentWithoutOne() {
+			using (var run = new ProgramRun()) {
+				string catalog = run.CopyCatalog();
+				string metaData = Path.Combine(catalog, "database", "tshirt-red", "MetaData.json");
+				var json = JObject.Parse(File.ReadAllText(metaData));
+				json.Remove("GalleryImages");
+				File.WriteAllText(metaData, json.ToString());
+				DesignerTests.OpenDesigner(run, catalog);
+				Dress(run, "tshirt-red");
+				Context<LayerStackContext>().LayerButtons[0].DoSelect();
+				var details = Context<ClothingDetailsContext>();
+
+				details.DoSelectNextImage();
+				details.DoSelectPrevImage();
+
+				Assert.Null(details.SelectedGalleryImage);
+				Assert.Empty(run.Errors);
+			}
+		}
+
+		[Fact]
 		public void LayerStackFollowsTheLookAndReloadsAFailedLayer() {
 			using (var run = new ProgramRun()) {
 				DesignerTests.OpenDesigner(run);
@@ -256,27 +277,6 @@ namespace Belterex.Catalog.Tests.Flow {
 				Assert.Equal(new[] { "jacket-denim", "trousers-black", "shirt-white" }, Layers(selection.Look));
 			}
 		}
-		[Fact]
-		public void DetailsStepThroughNoGalleryOfAGarmentWithoutOne() {
-			using (var run = new ProgramRun()) {
-				string catalog = run.CopyCatalog();
-				string metaData = Path.Combine(catalog, "database", "tshirt-red", "MetaData.json");
-				var json = JObject.Parse(File.ReadAllText(metaData));
-				json.Remove("GalleryImages");
-				File.WriteAllText(metaData, json.ToString());
-				DesignerTests.OpenDesigner(run, catalog);
-				Dress(run, "tshirt-red");
-				Context<LayerStackContext>().LayerButtons[0].DoSelect();
-				var details = Context<ClothingDetailsContext>();
-
-				details.DoSelectNextImage();
-				details.DoSelectPrevImage();
-
-				Assert.Null(details.SelectedGalleryImage);
-				Assert.Empty(run.Errors);
-			}
-		}
-
 		[Fact]
 		public void DraggingALayerButtonOutRemovesItsGarment() {
 			using (var run = new ProgramRun()) {
