@@ -72,8 +72,8 @@ namespace Belterex.Catalog.Calsaza.Flow.Configs {
 			this.CoroutineRunner.StartCoroutine(LoadDatabaseConfig(databasePath, this.LoadDatabase,
 					loadFromPersistantDataError => {
 						// Load from streaming assets as a fallback
-						string databasePath2 = Path.Combine(UnityEngine.Application.streamingAssetsPath, databaseFileName);
-						this.CoroutineRunner.StartCoroutine(LoadDatabaseConfig(databasePath2, this.LoadDatabase,
+						string streamingAssetsDatabasePath = Path.Combine(UnityEngine.Application.streamingAssetsPath, databaseFileName);
+						this.CoroutineRunner.StartCoroutine(LoadDatabaseConfig(streamingAssetsDatabasePath, this.LoadDatabase,
 								loadFromStreamingAssetsError => {
 									Debug.LogErrorFormat("No database config found in streaming assets, can't load remote database");
 								}));
