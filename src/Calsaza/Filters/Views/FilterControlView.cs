@@ -52,14 +52,14 @@ namespace Belterex.Catalog.Calsaza.Filters.Views
 
             if (FilterSettingsControlMappings != null)
             {
-                var otherContext = context.Settings;
-                var otherObject = FilterSettingsControlMappings.InstantiateControl(otherContext);
-                if (otherObject != null)
+                var settingsContext = context.Settings;
+                var settingsControl = FilterSettingsControlMappings.InstantiateControl(settingsContext);
+                if (settingsControl != null)
                 {
                     // Re-parenting can change the scale, so the scale is reset to one to keep the
                     // control at its prefab size.
-                    otherObject.transform.SetParent(this.FilterSettingsAnchor);
-                    otherObject.transform.localScale = Vector3.one;
+                    settingsControl.transform.SetParent(this.FilterSettingsAnchor);
+                    settingsControl.transform.localScale = Vector3.one;
                 }
             }
         }

@@ -28,7 +28,7 @@ namespace Belterex.Catalog.Calsaza.Filters.Views.Settings
 
         protected override bool CheckActiveState()
         {
-            return this.Options.Any(colorButton => colorButton.IsSelected);
+            return this.Options.Any(option => option.IsSelected);
         }
         #endregion
 
