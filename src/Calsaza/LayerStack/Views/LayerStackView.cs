@@ -46,7 +46,7 @@ namespace Belterex.Catalog.Calsaza.LayerStack.Views {
             context.RemoveListener("IsAnyColorSelectionOpen", this.OnIsAnyColorSelectionOpenChanged);
         }
 
-        private void OnIsAnyColorSelectionOpenChanged(object obj) {
+        private void OnIsAnyColorSelectionOpenChanged(object newValue) {
             if (this.ColorSelectionCloser != null) {
                 this.ColorSelectionCloser.SetActive(this.Context.IsAnyColorSelectionOpen);
             }

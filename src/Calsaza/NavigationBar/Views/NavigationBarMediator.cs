@@ -122,7 +122,7 @@ namespace Belterex.Catalog.Calsaza.NavigationBar.Views {
 			Context.ShowAddToCartButton = ShouldShowAddToCartButton();
 		}
 
-		private void OnClothingRemoved(LookContext look, ClothingContext obj) {
+		private void OnClothingRemoved(LookContext look, ClothingContext clothing) {
 			Context.ShowAddToCartButton = ShouldShowAddToCartButton();
 		}
 
