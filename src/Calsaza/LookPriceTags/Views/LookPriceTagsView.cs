@@ -34,7 +34,7 @@ namespace Belterex.Catalog.Calsaza.LookPriceTags.Views
 			// Matches by reference, not by equality; only the first match is removed, so a garment
 			// added twice leaves one tag.
 			var priceTag = this.Context.PriceTags.FirstOrDefault(
-				(LookPriceTagContext p) => (object)p.Clothing == (object)clothing);
+				(LookPriceTagContext p) => p.Clothing == clothing);
 			if (priceTag != null)
 			{
 				this.Context.PriceTags.Remove(priceTag);
