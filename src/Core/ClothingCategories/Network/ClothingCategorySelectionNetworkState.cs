@@ -96,8 +96,8 @@ namespace Belterex.Catalog.Core.ClothingCategories.Network {
 
             // Delta updates only raise the event with the new value; the handler decides how to
             // apply it.
-            int num = (int)reader.ReadPackedUInt32();
-            if ((num & 1) != 0) {
+            int dirtyBits = (int)reader.ReadPackedUInt32();
+            if ((dirtyBits & 1) != 0) {
                 this.OnSelectedCategoryChanged(reader.ReadString());
             }
         }
