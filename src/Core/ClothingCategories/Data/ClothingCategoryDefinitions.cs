@@ -70,16 +70,16 @@ namespace Belterex.Catalog.Core.ClothingCategories.Data {
         /// Callers must pass nodes whose ChildNodes is non-null; only the node itself is checked
         /// for null.
         /// </summary>
-        private static void AddNodeToSerializedNodes(ClothingCategoryNode n,
+        private static void AddNodeToSerializedNodes(ClothingCategoryNode node,
             List<SerializableNode> nodes) {
-            if (n == null) {
+            if (node == null) {
                 return;
             }
             
             // Add node.
             var serializedNode = new SerializableNode {
-                Category = n.Category,
-                ChildCount = n.ChildNodes.Count,
+                Category = node.Category,
+                ChildCount = node.ChildNodes.Count,
                 IndexOfFirstChild = nodes.Count + 1, // Next node, so +1
             };
             // The node is appended before its children, which is what gives the pre-order layout
@@ -87,7 +87,7 @@ namespace Belterex.Catalog.Core.ClothingCategories.Data {
             nodes.Add(serializedNode);
             
             // Add children.
-            foreach (ClothingCategoryNode childNode in n.ChildNodes) {
+            foreach (ClothingCategoryNode childNode in node.ChildNodes) {
                 AddNodeToSerializedNodes(childNode, nodes);
             }
         }
@@ -98,14 +98,14 @@ namespace Belterex.Catalog.Core.ClothingCategories.Data {
         /// </summary>
         private static int ReadNodeFromSerializedNodes(int index, IList<SerializableNode> nodes,
             out ClothingCategoryNode node) {
-            SerializableNode sNode = nodes[index];
+            SerializableNode serializedNode = nodes[index];
             node = new ClothingCategoryNode {
-                Category = sNode.Category,
+                Category = serializedNode.Category,
                 ChildNodes = new List<ClothingCategoryNode>(),
             };
             
             // Read child nodes.
-            for (int n = 0; n != sNode.ChildCount; n++) {
+            for (int n = 0; n != serializedNode.ChildCount; n++) {
                 ClothingCategoryNode childNode;
                 // Pre-incrementing moves to the entry after the previous subtree. For [root(2),
                 // A(1), A1(0), B(0)], A is read from 1 and returns 2, so B is read from 3.
