@@ -46,7 +46,7 @@ namespace Belterex.Catalog.Core.ClothingCombination.Utils {
 			}
 
 			// Convert texture scale to puppet scale
-			Vector2F puppetToWorldScale = ConvertWorldToPuppetScale(textureToWorldScale);
+			Vector2F textureToPuppetScale = ConvertWorldToPuppetScale(textureToWorldScale);
 
 			// Convert anchorWorld position from world scale to puppet scale
 			Vector2F anchorPuppet = ConvertWorldOffsetToPuppetOffset(anchorWorld);
@@ -54,7 +54,7 @@ namespace Belterex.Catalog.Core.ClothingCombination.Utils {
 			ClothingContour clothingContour = new ClothingContour {
 				Cycles = new List<Cycle>(),
 				AnchorPuppet = anchorPuppet,
-				TextureToPuppetScale = puppetToWorldScale,
+				TextureToPuppetScale = textureToPuppetScale,
 				TextureSize = textureSize
 			};
 
@@ -84,10 +84,10 @@ namespace Belterex.Catalog.Core.ClothingCombination.Utils {
 					float pixelOffsetY = neighborVertex1.X >= neighborVertex2.X ? 1 / 2.0f : -1 / 2.0f;
 					Vector2F pixelOffset = new Vector2F(pixelOffsetX, pixelOffsetY);
 					Vector2I puppetVertex = ConvertTexturePointToPuppetPoint(textureVertex, textureSize,
-						anchorPuppet, puppetToWorldScale, pixelOffset);
+						anchorPuppet, textureToPuppetScale, pixelOffset);
 					ContourPoint vertex = new ContourPoint(puppetVertex) {
 						// Compute UVs
-						UV = ComputeUVPuppet(puppetVertex, anchorPuppet, puppetToWorldScale, textureSize)
+						UV = ComputeUVPuppet(puppetVertex, anchorPuppet, textureToPuppetScale, textureSize)
 					};
 					cyclePoints.Add(vertex);
 				}
@@ -187,12 +187,12 @@ namespace Belterex.Catalog.Core.ClothingCombination.Utils {
 		public static Vector2F ComputeUV(Vector2I vertex, Vector2F anchorWorld,
 			Vector2F textureToWorldScale, Vector2I textureSize) {
 			// Convert texture scale to puppet scale
-			Vector2F puppetToWorldScale = ConvertWorldToPuppetScale(textureToWorldScale);
+			Vector2F textureToPuppetScale = ConvertWorldToPuppetScale(textureToWorldScale);
 
 			// Convert anchorWorld position from world scale to puppet scale
 			Vector2F anchorPuppet = ConvertWorldOffsetToPuppetOffset(anchorWorld);
 
-			return ComputeUVPuppet(vertex, anchorPuppet, puppetToWorldScale, textureSize);
+			return ComputeUVPuppet(vertex, anchorPuppet, textureToPuppetScale, textureSize);
 		}
 
 		public static Vector2F ComputeUVPuppet(Vector2I vertex, Vector2F anchorPuppet,
@@ -218,12 +218,12 @@ namespace Belterex.Catalog.Core.ClothingCombination.Utils {
 		public static Vector2I ConvertTexturePointToPuppetPoint(Vector2I texturePoint,
 			Vector2I textureSize, Vector2F anchorWorld, Vector2F textureToWorldScale) {
 			// Convert texture scale to puppet scale
-			Vector2F puppetToWorldScale = ConvertWorldToPuppetScale(textureToWorldScale);
+			Vector2F textureToPuppetScale = ConvertWorldToPuppetScale(textureToWorldScale);
 
 			// Convert anchorWorld position from world scale to puppet scale
 			Vector2F anchorPuppet = ConvertWorldOffsetToPuppetOffset(anchorWorld);
 			return ConvertTexturePointToPuppetPoint(texturePoint, textureSize, anchorPuppet,
-				puppetToWorldScale, Vector2F.Zero);
+				textureToPuppetScale, Vector2F.Zero);
 		}
 
 		public static Vector2F ConvertWorldOffsetToPuppetOffset(Vector2F offset) {
@@ -242,9 +242,8 @@ namespace Belterex.Catalog.Core.ClothingCombination.Utils {
 			// Convert world scale to puppet scale
 			var puppetScale = new Vector2F(1000 / textureToWorldScale.X,
 				1000 / textureToWorldScale.Y);
-			Vector2F puppetToWorldScale = new Vector2F((PixelsPerUnit * 1.0f) / puppetScale.X,
+			return new Vector2F((PixelsPerUnit * 1.0f) / puppetScale.X,
 				(PixelsPerUnit * 1.0f) / puppetScale.Y);
-			return puppetToWorldScale;
 		}
 
 		/// <summary>
