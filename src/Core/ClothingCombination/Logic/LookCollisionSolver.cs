@@ -147,10 +147,10 @@ namespace Belterex.Catalog.Core.ClothingCombination.Logic
                 var stretchAmount = constraint.Delta / pointDistance;
 
                 // Relative height of the point within the contour bounds
-                var pointHeightRatio = (contourPoint.Y - clothingContour.Bounds.YMin);
+                var pointHeight = (contourPoint.Y - clothingContour.Bounds.YMin);
                 // Example: a point at Y 30 in bounds from Y 10 with height 40 gives a ratio of
                 // 0.5. Zero-height bounds divide by zero.
-                var stretchHeightRatio = (float) pointHeightRatio / clothingContour.Bounds.Size.Y;
+                var stretchHeightRatio = pointHeight / clothingContour.Bounds.Size.Y;
 
                 var stretch = new ClothingStretchContext
                 {
