@@ -31,13 +31,12 @@ namespace Belterex.Catalog.Core.ClothingCombination.Utils
             this.scale = scale;
             // The normal is fixed to +Z so the tessellator skips normal estimation for the flat
             // contour; pooling reuses internal objects between calls.
-            var tess = new Tess {
+            this.tess = new Tess {
                 Normal = new Vec3 {
                     X = Vector3.forward.x, Y = Vector3.forward.y, Z = Vector3.forward.z
                 }, 
                 UsePooling = true
             };
-            this.tess = tess;
         }
 
         #endregion
