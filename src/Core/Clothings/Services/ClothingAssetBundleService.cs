@@ -356,10 +356,10 @@ namespace Belterex.Catalog.Core.Clothings.Services
             this.clothingsToRemoveFromCache.Clear();
             // Reuses the same scratch list as the thumbnail pass, which is why it is cleared
             // first.
-            foreach (var thumbnailPair in this.visualizationCache)
+            foreach (var visualizationPair in this.visualizationCache)
             {
-                var clothing = thumbnailPair.Key;
-                var visualizationReference = thumbnailPair.Value;
+                var clothing = visualizationPair.Key;
+                var visualizationReference = visualizationPair.Value;
 
                 if (!(visualizationReference.Target is ClothingVisualization))
                 {
