@@ -34,14 +34,14 @@ namespace Belterex.Catalog.Core.Looks
 			this.Layers = new Collection<LookLayerContext>();
 			// Each new layer gets the one created before it as parent. With layers 3, 2, 1, the
 			// layer-1 item's parent is layer 2 and layer 3 has no parent.
-			LookLayerContext childLayer = null;
+			LookLayerContext parentLayer = null;
 
 			foreach (ClothingContext clothing in clothings)
 			{
 				int index = clothing.GetClothingLayer(isTuckEnabled);
-				var layer = new LookLayerContext(clothing, index) { ParentLayer = childLayer };
+				var layer = new LookLayerContext(clothing, index) { ParentLayer = parentLayer };
 				this.Layers.Add(layer);
-				childLayer = layer;
+				parentLayer = layer;
 			}
 		}
 
