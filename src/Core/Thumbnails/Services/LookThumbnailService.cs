@@ -178,9 +178,9 @@ namespace Belterex.Catalog.Core.Thumbnails.Services
             }
         }
 
-        private void SetThumbnail(string lookIdentifier, byte[] pngImageBytes)
+        private void SetThumbnail(string thumbnailName, byte[] pngImageBytes)
         {
-            var filePath = this.GetThumbnailPath(lookIdentifier);
+            var filePath = this.GetThumbnailPath(thumbnailName);
             this.EnsureDirectoryExists(filePath);
             File.WriteAllBytes(filePath, pngImageBytes);
         }
