@@ -1,6 +1,7 @@
 namespace Belterex.Catalog.Core.Looks.Commands
 {
     using Belterex.Catalog.Core.ClothingCombination.Clipping;
+    using Belterex.Catalog.Core.ClothingCombination.Utils;
     using Belterex.Catalog.Core.Looks.Contexts;
     using Belterex.Catalog.Core.Looks.Data;
     using strange.extensions.command.impl;
@@ -33,7 +34,7 @@ namespace Belterex.Catalog.Core.Looks.Commands
                 // recomputed on every call.
                 if (layer.BaseCage == null)
                 {
-                    layer.BaseCage = CageUtils.FindCage(clothingContour, 32766);
+                    layer.BaseCage = CageUtils.FindCage(clothingContour, ClothingContourUtils.MaxPuppetPointValue);
                 }
 
                 cage = layer.BaseCage;
@@ -43,7 +44,7 @@ namespace Belterex.Catalog.Core.Looks.Commands
                 var stretchedContour = new ClothingContour(clothingContour);
                 clothingStretch.Apply(stretchedContour);
 
-                cage = CageUtils.FindCage(stretchedContour, 32766);
+                cage = CageUtils.FindCage(stretchedContour, ClothingContourUtils.MaxPuppetPointValue);
             }
 
             var parentCage = parentLayer?.Cage;
