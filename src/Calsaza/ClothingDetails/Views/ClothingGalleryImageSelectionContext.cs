@@ -1,7 +1,7 @@
 using Slash.Unity.DataBind.Core.Data;
 using System;
 using UnityEngine;
-using LanroTra.Mirror.DataBind.Foundation.Utils;
+using Slash.Unity.DataBind.Foundation.Utils;
 
 namespace Belterex.Catalog.Calsaza.ClothingDetails.Views
 {
