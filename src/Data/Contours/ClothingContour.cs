@@ -142,7 +142,7 @@ namespace Belterex.Catalog.Data.Contours
 
                         // A crossing exactly at origin has sign 0 and is never returned, since
                         // directionX is compared as given.
-                        if (Math.Sign(((Vector2F)(intersection - origin)).X) != directionX)
+                        if (Math.Sign((intersection - origin).X) != directionX)
                         {
                             continue;
                         }
