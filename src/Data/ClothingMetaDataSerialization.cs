@@ -141,9 +141,9 @@ namespace Belterex.Catalog.Data
                 return null;
             }
 
-            var metaData2 = new ClothingMetaData();
-            LoadMetaData(metaData2, configuration);
-            return metaData2;
+            var configurationMetaData = new ClothingMetaData();
+            LoadMetaData(configurationMetaData, configuration);
+            return configurationMetaData;
         }
 
         /// <summary>
