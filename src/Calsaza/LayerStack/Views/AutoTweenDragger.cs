@@ -64,21 +64,21 @@ namespace Belterex.Catalog.Calsaza.LayerStack.Views {
 		}
 
 		public void TweenBar(float position) {
-			float minMaxDuration = System.Math.Abs(this.Target.MaxPosition - this.Target.MinPosition);
+			float rangeLength = System.Math.Abs(this.Target.MaxPosition - this.Target.MinPosition);
 			// With a zero-length range the full TweenDuration is used instead of dividing by zero.
-			if(minMaxDuration <= 0.0f) {
+			if(rangeLength <= 0.0f) {
 				this.TweenBar(position, this.TweenDuration);
 				return;
 			}
 
 			// Duration scales with the share of the range travelled, e.g. half the range with
 			// duration 1 takes 0.5 s.
-			float tweenDestDuration = System.Math.Abs(this.Target.DragRoot.localPosition.x - position) / minMaxDuration;
-			if(tweenDestDuration <= 0.0f) {
+			float travelledShare = System.Math.Abs(this.Target.DragRoot.localPosition.x - position) / rangeLength;
+			if(travelledShare <= 0.0f) {
 				return;
 			}
 
-			float duration = this.TweenDuration * tweenDestDuration;
+			float duration = this.TweenDuration * travelledShare;
 			this.TweenBar(position, duration);
 		}
 
