@@ -15,6 +15,7 @@ namespace Belterex.Catalog.Core.ClothingCategories.Data {
         /// All nodes in the tree starting from node at index 0.
         /// </summary>
         public List<ClothingCategoryDefinitions.SerializableNode> Nodes;
+
+        #endregion
     }
-    #endregion
 }
